@@ -1,0 +1,135 @@
+// Sign-in service stand-in for GooglePlayGames: a local player signs in at once; scores, achievements
+// and events are kept per id on this platform object and printed as `play games: ...` lines.
+using System;
+using System.Collections.Generic;
+using GooglePlayGames.BasicApi;
+using GooglePlayGames.BasicApi.Events;
+using GooglePlayGames.BasicApi.Quests;
+using UnityEngine.SocialPlatforms;
+
+namespace GooglePlayGames
+{
+	public class PlayGamesPlatform : ISocialPlatform
+	{
+		static PlayGamesPlatform sInstance;
+
+		public static bool DebugLogEnabled { get; set; }
+
+		// InitializeInstance makes a fresh platform (signed out, nothing reported), as each start does.
+		public static PlayGamesPlatform Instance {
+			get { return sInstance ?? (sInstance = new PlayGamesPlatform()); }
+		}
+
+		public static void InitializeInstance(PlayGamesClientConfiguration configuration)
+		{
+			sInstance = new PlayGamesPlatform();
+		}
+
+		// For Engine.Reset (called from the engine stand-in's StandIns.Reset).
+		internal static void Reset()
+		{
+			sInstance = null;
+		}
+
+		public static PlayGamesPlatform Activate()
+		{
+			UnityEngine.Social.Active = Instance;
+			return Instance;
+		}
+
+		readonly PlayGamesLocalUser mLocalUser = new PlayGamesLocalUser();
+
+		public ILocalUser localUser { get { return mLocalUser; } }
+		public EventsClient Events { get; } = new EventsClient();
+		public QuestsClient Quests { get; } = new QuestsClient();
+		// Best score per leaderboard id; achievement value per id (percent for ReportProgress, steps for IncrementAchievement).
+		public Dictionary<string, long> Scores { get; } = new Dictionary<string, long>();
+		public Dictionary<string, double> Achievements { get; } = new Dictionary<string, double>();
+
+		public bool IsAuthenticated()
+		{
+			return mLocalUser.authenticated;
+		}
+
+		public void SignOut()
+		{
+			mLocalUser.mAuthenticated = false;
+			Console.Out.WriteLine("play games: signed out");
+		}
+
+		bool SignedIn(Action<bool> callback)
+		{
+			if (!IsAuthenticated() && callback != null)
+				callback(false);
+			return IsAuthenticated();
+		}
+
+		public void ReportScore(long score, string board, Action<bool> callback)
+		{
+			if (!SignedIn(callback))
+				return;
+			long best;
+			Scores[board] = Scores.TryGetValue(board, out best) ? Math.Max(best, score) : score;
+			Console.Out.WriteLine("play games: score " + board + " = " + score + " (best " + Scores[board] + ")");
+			if (callback != null)
+				callback(true);
+		}
+
+		public void ReportProgress(string achievementId, double progress, Action<bool> callback)
+		{
+			if (!SignedIn(callback))
+				return;
+			double old;
+			Achievements[achievementId] = Achievements.TryGetValue(achievementId, out old) ? Math.Max(old, progress) : progress;
+			Console.Out.WriteLine("play games: achievement " + achievementId + " = " + Achievements[achievementId] + "%");
+			if (callback != null)
+				callback(true);
+		}
+
+		public void IncrementAchievement(string achievementId, int steps, Action<bool> callback)
+		{
+			if (!SignedIn(callback))
+				return;
+			double old;
+			Achievements.TryGetValue(achievementId, out old);
+			Achievements[achievementId] = old + steps;
+			Console.Out.WriteLine("play games: achievement " + achievementId + " = " + Achievements[achievementId] + " steps");
+			if (callback != null)
+				callback(true);
+		}
+
+		public void ShowAchievementsUI()
+		{
+			Console.Out.WriteLine("play games: achievements ui");
+		}
+
+		public void ShowLeaderboardUI()
+		{
+			Console.Out.WriteLine("play games: leaderboards ui");
+		}
+
+		public void ShowLeaderboardUI(string leaderboardId)
+		{
+			Console.Out.WriteLine("play games: leaderboard ui " + leaderboardId);
+		}
+	}
+
+	public class PlayGamesLocalUser : ILocalUser
+	{
+		internal bool mAuthenticated;
+
+		public bool authenticated { get { return mAuthenticated; } }
+		public string userName { get { return mAuthenticated ? "Player" : ""; } }
+		public string id { get { return mAuthenticated ? "local" : ""; } }
+
+		// Sign-in always succeeds for the local player.
+		public void Authenticate(Action<bool> callback)
+		{
+			if (!mAuthenticated)
+				Console.Out.WriteLine("play games: signed in as Player");
+			mAuthenticated = true;
+			if (callback != null)
+				callback(true);
+		}
+	}
+}

@@ -1,0 +1,40 @@
+// Ad service stand-in for UnityEngine.Advertisements (Unity Ads): a video is ready and finishes at once unless a
+// test sets TestReady or TestResult; each show prints `ad: PLACEMENT`, banners print `ad: banner PLACEMENT shown` and `ad: banner hidden`.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+	public enum ShowResult { Failed, Skipped, Finished }
+
+	public class ShowOptions
+	{
+		public Action<ShowResult> resultCallback { get; set; }
+	}
+
+	public static class Advertisement
+	{
+		/// <summary>Test: whether videos are ready (true by default).</summary>
+		public static bool TestReady = true;
+
+		/// <summary>Test: how a shown video ends (Finished by default).</summary>
+		public static ShowResult TestResult = ShowResult.Finished;
+
+		public static bool IsReady(string placementId = "video") { return TestReady; }
+
+		/// <summary>Plays the video at once; not ready ends it as Failed.</summary>
+		public static void Show(string placementId = "video", ShowOptions showOptions = null)
+		{
+			Console.Out.WriteLine("ad: " + placementId + (TestReady ? "" : " (not ready)"));
+			if (showOptions != null && showOptions.resultCallback != null)
+				showOptions.resultCallback(TestReady ? TestResult : ShowResult.Failed);
+		}
+
+		public static class Banner
+		{
+			public static void Show(string placementId = "banner") { Console.Out.WriteLine("ad: banner " + placementId + " shown"); }
+			public static void Hide(bool destroy = false) { Console.Out.WriteLine("ad: banner hidden"); }
+		}
+
+		internal static void Reset() { TestReady = true; TestResult = ShowResult.Finished; }
+	}
+}
