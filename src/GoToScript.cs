@@ -36,7 +36,7 @@ public class GoToScript : MonoBehaviour {
         AnalyticsManager.Instance.mRoundHops = 0;
         AnalyticsManager.Instance.mRoundCoins = 0;
         
-        if (FSM.Instance.CurrentState != GameState.Ingame)
+        if (FSM.Instance.CurrentState != GameState.Playing)
             FSM.Instance.TriggerEvent(FSMEvent.resume);
         Points.Instance.Reset();
         // Expects exactly one active JumpingScript in the scene.

@@ -14,7 +14,7 @@ public class TouchInputScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-        if (FSM.Instance.CurrentState == GameState.Running)
+        if (FSM.Instance.CurrentState == GameState.Playing)
         {
             if (Input.touchCount > 0)
             {

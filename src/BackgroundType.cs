@@ -1,0 +1,5 @@
+public enum BackgroundType
+{
+	Hill,
+	Mountain
+}

@@ -1,0 +1,6 @@
+public enum CoinModel
+{
+	Coin,
+	Banana,
+	Candy
+}

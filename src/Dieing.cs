@@ -1,0 +1,8 @@
+public enum Dieing
+{
+	FallOverBack,
+	SpackUp,
+	DecayInParts,
+	FlyAway,
+	RunAway
+}

@@ -1,0 +1,8 @@
+public enum FSMEvent
+{
+	paused,
+	resume,
+	stumble,
+	die,
+	revive
+}

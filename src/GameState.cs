@@ -1,0 +1,7 @@
+public enum GameState
+{
+	Pause,
+	Playing,
+	Revivable,
+	Dead
+}

@@ -1,0 +1,5 @@
+public enum ObstacleType
+{
+	water,
+	train
+}

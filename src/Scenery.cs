@@ -1,0 +1,9 @@
+public enum Scenery
+{
+	normal,
+	football,
+	unicorn,
+	ice,
+	steppe,
+	winter
+}
