@@ -41,8 +41,8 @@ public class GoToScript : MonoBehaviour {
         Points.Instance.Reset();
         // Expects exactly one active JumpingScript in the scene.
         FindObjectOfType<JumpingScript>().Reset();
-        SceneState.Instance.PreviousScene = "Shop";
         GoToScene1(true);
+        SceneState.Instance.PreviousScene = "Shop";
     }
 
     internal void GoToScene1FromMainMenu()

@@ -307,11 +307,9 @@ public class JumpingScript : MonoBehaviour {
 				mJumpStepSize = 2;
 			}
 
-			if (mJumpCountTilSpeedRaise == 0) {
+			if (--mJumpCountTilSpeedRaise == 0) {
 				SpeedScript.Instance.RaiseSpeed ();
 				mJumpCountTilSpeedRaise = 10;
-			} else {
-				mJumpCountTilSpeedRaise--;
 			}
 
 			// Forward force grows linearly with speed and height with its square root: step 2 at

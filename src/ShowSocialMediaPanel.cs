@@ -48,10 +48,10 @@ public class ShowSocialMediaPanel : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (FSM.Instance.CurrentState == GameState.Dead && !mTestPlayPanel.activeInHierarchy && mMayShowSocialMediaPanel)
+        if (FSM.Instance.CurrentState == GameState.Dead && !mTestPlayPanel.activeInHierarchy && mMayShowSocialMediaPanel && !mSocialMediaPanel.activeSelf)
         {
-            // This is checked every frame while dead, so the panel and dialog registration repeat
-            // until closing moves mTime forward.
+            // Checked every frame while dead; the panel and its dialog are registered once, until
+            // closing moves mTime forward.
             if (((mTime - DateTime.Now).TotalSeconds <= 1))
             {
                 mSocialMediaPanel.SetActive(true);
