@@ -33,6 +33,7 @@ public class Game
 	static Dictionary<FieldInfo, object> sStatics;
 	static Tee sTee;
 	readonly Dictionary<Text, string> mShown = new Dictionary<Text, string>();
+	List<PlayerBehaviour> mCharacters = new List<PlayerBehaviour>();
 	int mLoads, mLoadsShown;
 	bool mEnded;
 
@@ -64,6 +65,7 @@ public class Game
 		Stopped = mEnded = false;
 		mLoads = mLoadsShown = 0;
 		mShown.Clear();
+		mCharacters.Clear();
 		int from = sTee.Mark();
 		SceneManager.LoadScene("Splash");
 		Engine.Frame();
@@ -244,6 +246,15 @@ public class Game
 		}
 		mShown.Clear();
 		foreach (var kv in shown) mShown[kv.Key] = kv.Value;
+		// Characters in sight: active, not fallen below the main camera's view.
+		var cam = Camera.main;
+		var seen = Resources.FindObjectsOfTypeAll<PlayerBehaviour>()
+			.Where(p => p && p.gameObject.activeInHierarchy && !Engine.IsPrefab(p.gameObject)
+				&& (!cam || cam.WorldToScreenPoint(p.transform.position).y >= 0))
+			.OrderBy(p => p.GetInstanceID()).ToList();
+		foreach (var p in mCharacters.Except(seen)) Console.WriteLine("character gone: " + p.mName);
+		foreach (var p in seen.Except(mCharacters)) Console.WriteLine("character: " + p.mName);
+		mCharacters = seen;
 	}
 
 	/// <summary>

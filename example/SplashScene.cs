@@ -23,7 +23,7 @@ static class SplashScene
 		var splash = Build.Obj("Splash");
 		Build.Add<GoToScript>(splash, "mLogo", logo, "mLoadingbar", bar);
 		Build.Add<InitGooglePlay>(splash);
-		Build.Add<CustomSplashscreen>(splash, "mDuration", 1f, "mImg", img, "mLogo", Build.Asset<Sprite>("BopNHopLogo"));
+		Build.Add<CustomSplashscreen>(splash, "mDuration", 1f, "mImg", img, "mLogo", Build.Asset<Sprite>("Logo"));
 		Build.Add<SetRotation>(splash);
 		Build.Add<PlayerPrefsManager>(splash, "mVersionStringWrapper", "1.0");
 	}
