@@ -15,14 +15,15 @@ namespace GooglePlayGames
 
 		public static bool DebugLogEnabled { get; set; }
 
-		// InitializeInstance makes a fresh platform (signed out, nothing reported), as each start does.
+		// One platform a start (Engine.Reset begins a new one, signed out, nothing reported).
 		public static PlayGamesPlatform Instance {
 			get { return sInstance ?? (sInstance = new PlayGamesPlatform()); }
 		}
 
+		// A later call keeps the platform that is there, and its signed-in player.
 		public static void InitializeInstance(PlayGamesClientConfiguration configuration)
 		{
-			sInstance = new PlayGamesPlatform();
+			sInstance = sInstance ?? new PlayGamesPlatform();
 		}
 
 		// For Engine.Reset (called from the engine stand-in's StandIns.Reset).

@@ -1,4 +1,4 @@
-// Ad service stand-in for UnityEngine.Advertisements (Unity Ads): a video is ready and finishes at once unless a
+// Ad service stand-in for UnityEngine.Advertisements (Unity Ads): a video is ready and finishes as the next frame begins unless a
 // test sets TestReady or TestResult; each show prints `ad: PLACEMENT`, banners print `ad: banner PLACEMENT shown` and `ad: banner hidden`.
 using System;
 
@@ -21,12 +21,23 @@ namespace UnityEngine.Advertisements
 
 		public static bool IsReady(string placementId = "video") { return TestReady; }
 
-		/// <summary>Plays the video at once; not ready ends it as Failed.</summary>
+		static Action sEnded;
+
+		/// <summary>Plays the video, which ends as the next frame begins; not ready ends it as Failed.</summary>
 		public static void Show(string placementId = "video", ShowOptions showOptions = null)
 		{
 			Console.Out.WriteLine("ad: " + placementId + (TestReady ? "" : " (not ready)"));
+			ShowResult result = TestReady ? TestResult : ShowResult.Failed;
 			if (showOptions != null && showOptions.resultCallback != null)
-				showOptions.resultCallback(TestReady ? TestResult : ShowResult.Failed);
+				sEnded += () => showOptions.resultCallback(result);
+		}
+
+		/// <summary>Engine: hands the videos shown since the last frame their result.</summary>
+		internal static void Ended()
+		{
+			Action ended = sEnded;
+			sEnded = null;
+			if (ended != null) ended();
 		}
 
 		public static class Banner
@@ -35,6 +46,6 @@ namespace UnityEngine.Advertisements
 			public static void Hide(bool destroy = false) { Console.Out.WriteLine("ad: banner hidden"); }
 		}
 
-		internal static void Reset() { TestReady = true; TestResult = ShowResult.Finished; }
+		internal static void Reset() { TestReady = true; TestResult = ShowResult.Finished; sEnded = null; }
 	}
 }

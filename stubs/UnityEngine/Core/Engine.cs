@@ -63,6 +63,7 @@ namespace UnityEngine
 			Time.sUnscaled += 0.02;
 			Time.sFixed += 0.02 * Time.timeScale;
 			SceneManager.LoadPending();
+			Advertisements.Advertisement.Ended();
 			while (sStarts.Count > 0)
 			{
 				MonoBehaviour b = sStarts[0];
