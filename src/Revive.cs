@@ -71,7 +71,7 @@ public class Revive : MonoBehaviour
     {
         switch (result)
         {
-            // Only a fully watched video revives. Skipped or failed leaves the prompt up with a
+            // Only a fully watched video revives. Skipped or failed shows the prompt again with a
             // message and calls neither callback.
             case ShowResult.Finished:
                 reviveFcn();
@@ -79,9 +79,11 @@ public class Revive : MonoBehaviour
                 break;
             case ShowResult.Skipped:
                 ToastMsg.ShowToastMsg(LanguageManager.Instance.GetTextValue("Error:VideoCancelled"), 2000);
+                revivePrompt.SetActive(true);
                 break;
             case ShowResult.Failed:
                 ToastMsg.ShowToastMsg(LanguageManager.Instance.GetTextValue("Error:VideoCanNotBeShown"), 2000);
+                revivePrompt.SetActive(true);
                 break;
         }
     }
