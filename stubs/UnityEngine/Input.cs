@@ -19,23 +19,19 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> sDown = new HashSet<KeyCode>(), sUp = new HashSet<KeyCode>(), sHeld = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> sDown = new HashSet<KeyCode>(), sUp = new HashSet<KeyCode>();
 		static readonly List<Touch> sTouches = new List<Touch>();
 
 		public static bool GetKeyDown(KeyCode key) { return sDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return sUp.Contains(key); }
-		public static bool GetKey(KeyCode key) { return sHeld.Contains(key); }
 		public static int touchCount { get { return sTouches.Count; } }
 		public static Touch[] touches { get { return sTouches.ToArray(); } }
-		public static Touch GetTouch(int index) { return sTouches[index]; }
-		public static Vector3 mousePosition { get { return sTouches.Count > 0 ? (Vector3)sTouches[0].position : Vector3.zero; } }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && sTouches.Exists(t => t.phase == TouchPhase.Began); }
 
-		/// <summary>Host: the key goes down in the next frame and stays held until ReleaseKey.</summary>
-		public static void PressKey(KeyCode key) { sDown.Add(key); sHeld.Add(key); }
+		/// <summary>Host: the key goes down in the next frame.</summary>
+		public static void PressKey(KeyCode key) { sDown.Add(key); }
 
 		/// <summary>Host: the key goes up in the next frame.</summary>
-		public static void ReleaseKey(KeyCode key) { sUp.Add(key); sHeld.Remove(key); }
+		public static void ReleaseKey(KeyCode key) { sUp.Add(key); }
 
 		/// <summary>Host: a touch at x pixel x (mid height) in the next frame; a second call in the same frame adds a second finger.</summary>
 		public static void SetTouch(float x, TouchPhase phase)
@@ -46,6 +42,5 @@ namespace UnityEngine
 		/// <summary>Clears this frame's key changes and touches (called at the end of each frame).</summary>
 		internal static void EndFrame() { sDown.Clear(); sUp.Clear(); sTouches.Clear(); }
 
-		internal static void Reset() { EndFrame(); sHeld.Clear(); }
 	}
 }

@@ -3,10 +3,10 @@ namespace UnityEngine
 {
 	internal static class StandIns
 	{
-		/// <summary>Held keys, touches, GUI presses, bodies and gravity, screen, ad answers, social platform, active render texture.</summary>
+		/// <summary>Key changes, touches, GUI presses, bodies and gravity, screen, ad answers, social platform, active render texture.</summary>
 		internal static void Reset()
 		{
-			Input.Reset();
+			Input.EndFrame();
 			GUI.EndFrame();
 			Rigidbody.Reset();
 			Screen.Reset();

@@ -13,9 +13,7 @@ namespace UnityEngine
 		public static event LogCallback logMessageReceived;
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isPlaying { get { return true; } }
 		public static int targetFrameRate { get; set; } = -1;
-		public static string persistentDataPath { get { return Environment.CurrentDirectory; } }
 
 		public static void Quit() { Engine.QuitRequested = true; }
 		public static void OpenURL(string url) { Console.Out.WriteLine("open url: " + url); }
@@ -39,7 +37,6 @@ namespace UnityEngine
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 
 		public static void Log(object message) { Application.Log("log", Text(message), "", LogType.Log); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
 		public static void LogWarning(object message) { Application.Log("warning", Text(message), "", LogType.Warning); }
 		public static void LogError(object message) { Application.Log("error", Text(message), "", LogType.Error); }
 		public static void LogException(Exception exception) { Application.Log("error", exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "", LogType.Exception); }

@@ -60,7 +60,6 @@ namespace UnityEngine
 		{
 			Time.frameCount++;
 			Time.sTime += 0.02 * Time.timeScale;
-			Time.sUnscaled += 0.02;
 			Time.sFixed += 0.02 * Time.timeScale;
 			SceneManager.LoadPending();
 			Advertisements.Advertisement.Ended();
@@ -317,19 +316,17 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		internal static double sTime, sUnscaled, sFixed;
+		internal static double sTime, sFixed;
 
 		public static float time { get { return (float)sTime; } }
 		public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
 		public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
 		public static float timeScale { get; set; } = 1;
-		public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
-		public static float realtimeSinceStartup { get { return (float)sUnscaled; } }
 		public static int frameCount { get; internal set; }
 
 		internal static void Reset()
 		{
-			sTime = sUnscaled = sFixed = 0;
+			sTime = sFixed = 0;
 			fixedDeltaTime = Engine.FrameTime;
 			timeScale = 1;
 			frameCount = 0;

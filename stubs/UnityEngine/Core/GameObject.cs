@@ -118,7 +118,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) { return Engine.FindGameObjects(g => g.mName == name).Find(g => true); }
 		public static GameObject FindGameObjectWithTag(string tag) { return Engine.FindGameObjects(g => g.tag == tag).Find(g => true); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.FindGameObjects(g => g.tag == tag).ToArray(); }
 	}
 
 	public class Component : Object

@@ -31,9 +31,7 @@ namespace UnityEngine
 		}
 
 		public Quaternion rotation { get { return mRot; } set { mRot = value; } }
-		public Quaternion localRotation { get { return mRot; } set { mRot = value; } }
 		public Vector3 eulerAngles { get { return mRot.eulerAngles; } set { mRot = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return eulerAngles; } set { eulerAngles = value; } }
 		public Vector3 localScale { get; set; } = Vector3.one;
 		public Vector3 forward { get { return mRot * Vector3.forward; } }
 		public Vector3 right { get { return mRot * Vector3.right; } }
@@ -61,8 +59,6 @@ namespace UnityEngine
 			Engine.RefreshTree(mGameObject);
 		}
 
-		public int childCount { get { return mChildren.Count; } }
-		public Transform GetChild(int index) { return mChildren[index]; }
 		public IEnumerator GetEnumerator() { return mChildren.ToArray().GetEnumerator(); }
 
 		public Transform Find(string path)
@@ -71,13 +67,6 @@ namespace UnityEngine
 			foreach (string part in path.Split('/'))
 				if ((t = t.mChildren.Find(c => c.name == part)) is null) return null;
 			return t;
-		}
-
-		public void SetAsLastSibling()
-		{
-			if (mParent is null) return;
-			mParent.mChildren.Remove(this);
-			mParent.mChildren.Add(this);
 		}
 
 		public void Translate(Vector3 translation) { position += mRot * translation; }
