@@ -105,7 +105,7 @@ public class QuestManager : MonoBehaviour
                 }
             }
         }
-        mAcceptButton.GetComponentInChildren<Text>().text = LanguageManager.Instance.GetTextValue("Quest.Accept");
+        mAcceptButton.GetComponentInChildren<Text>(true).text = LanguageManager.Instance.GetTextValue("Quest.Accept");
 
         // mLastCompleted is stored with DateTime.ToString and read back with DateTime.Parse under
         // the current culture. If no quest matches today, mCurrentQuest is null here.
@@ -141,7 +141,7 @@ public class QuestManager : MonoBehaviour
         mQuestText.text = LanguageManager.Instance.GetTextValue("Quest.Text" + GetIdexByQuest(mCurrentQuest));
         mQuestTitleQC.text = LanguageManager.Instance.GetTextValue("Quest.Name" + GetIdexByQuest(mCurrentQuest));
         
-        mAcceptButton.GetComponentInChildren<Text>().text = LanguageManager.Instance.GetTextValue("Quest.Accept");
+        mAcceptButton.GetComponentInChildren<Text>(true).text = LanguageManager.Instance.GetTextValue("Quest.Accept");
     }
     public void AcceptQuest()
     {

@@ -89,9 +89,9 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return mComponents.Find(type.IsInstanceOfType); }
 		public T[] GetComponents<T>() { return mComponents.FindAll(c => c is T).ConvertAll(c => (T)(object)c).ToArray(); }
 
-		public T GetComponentInChildren<T>()
+		public T GetComponentInChildren<T>(bool includeInactive = false)
 		{
-			T[] a = GetComponentsInChildren<T>();
+			T[] a = GetComponentsInChildren<T>(includeInactive);
 			return a.Length > 0 ? a[0] : default;
 		}
 
