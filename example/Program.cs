@@ -53,7 +53,6 @@ public class Game
 		if (sTee == null) Console.SetOut(sTee = new Tee(Console.Out));
 		Engine.Reset();
 		ResetStatics();
-		if (Environment.GetEnvironmentVariable("TRACE") != null) Application.logMessageReceived += (c, st, t) => { if (t == LogType.Exception) Console.WriteLine(st); };
 		if (withPrefsFile) PlayerPrefs.FilePath = "playerprefs.txt";
 		Prefabs.Make();
 		Scene("Splash", SplashScene.Create);
@@ -196,32 +195,9 @@ public class Game
 			return;
 		}
 		bool collision = message == "OnCollisionEnter";
-		Send(other, message, collision ? new Collision(player, Vector3.up) : (object)player.GetComponent<Collider>());
+		other.SendMessage(message, collision ? new Collision(player, Vector3.up) : (object)player.GetComponent<Collider>());
 		if (player && other)
-			Send(player, message, collision ? new Collision(other, Vector3.up) : (object)other.GetComponent<Collider>());
-	}
-
-	/// <summary>Calls message(arg) on each script of go, as the physics engine does (exceptions are logged).</summary>
-	static void Send(GameObject go, string message, object arg)
-	{
-		foreach (var mb in go.GetComponents<MonoBehaviour>())
-		{
-			for (var t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-			{
-				var m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (m == null) continue;
-				try
-				{
-					var r = m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { arg } : null);
-					if (r is System.Collections.IEnumerator e) mb.StartCoroutine(e);
-				}
-				catch (TargetInvocationException e)
-				{
-					Debug.LogException(e.InnerException);
-				}
-				break;
-			}
-		}
+			player.SendMessage(message, collision ? new Collision(other, Vector3.up) : (object)other.GetComponent<Collider>());
 	}
 
 	/// <summary>Prints the scene when one was loaded and each visible Text that appeared or changed.</summary>

@@ -41,7 +41,7 @@ public class CharacterPopulator : MonoBehaviour {
 			{
 				string name = player.mName.ToString();
 				string key;
-				if (ConstantStrings.NameDict != null && ConstantStrings.NameDict.TryGetValue(name, out key))
+				if (ConstantStrings.NameDict.TryGetValue(name, out key))
 				{
 					name = LanguageManager.Instance.GetTextValue(key);
 				}
