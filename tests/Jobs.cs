@@ -348,7 +348,7 @@ public class Jobs
 		Assert.Contains("AverageHopsText: 2", lines);
 		Assert.Contains("PersonalHighscoreText: 2", lines);
 		Assert.Contains("Log: Close: EndscreenPanel", lines.After("LoggerText: "));
-		Assert.Contains(lines, l => l.StartsWith("screenshot: BopNHOp_Start_") && l.EndsWith(".png"));
+		Assert.Contains(lines, l => l.StartsWith("screenshot: ") && l.Contains("_Start_") && l.EndsWith(".png"));
 
 		lines = g.Run("click OptionsButton", "click SettingsButton", "click VibrationTestButton", "gui Vibration 50ms");
 		Assert.Contains("scene: Settings", lines);

@@ -6,14 +6,14 @@ namespace GooglePlayGames.BasicApi.Events
 {
 	public class EventsClient
 	{
-		public Dictionary<string, ulong> Totals { get; } = new Dictionary<string, ulong>();
+		readonly Dictionary<string, ulong> mTotals = new Dictionary<string, ulong>();
 
 		public void IncrementEvent(string eventId, uint stepsToIncrement)
 		{
 			ulong total;
-			Totals.TryGetValue(eventId, out total);
-			Totals[eventId] = total + stepsToIncrement;
-			Console.Out.WriteLine("play games: event " + eventId + " = " + Totals[eventId]);
+			mTotals.TryGetValue(eventId, out total);
+			mTotals[eventId] = total + stepsToIncrement;
+			Console.Out.WriteLine("play games: event " + eventId + " = " + mTotals[eventId]);
 		}
 	}
 }

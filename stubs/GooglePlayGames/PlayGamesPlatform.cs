@@ -44,8 +44,8 @@ namespace GooglePlayGames
 		public EventsClient Events { get; } = new EventsClient();
 		public QuestsClient Quests { get; } = new QuestsClient();
 		// Best score per leaderboard id; achievement value per id (percent for ReportProgress, steps for IncrementAchievement).
-		public Dictionary<string, long> Scores { get; } = new Dictionary<string, long>();
-		public Dictionary<string, double> Achievements { get; } = new Dictionary<string, double>();
+		readonly Dictionary<string, long> mScores = new Dictionary<string, long>();
+		readonly Dictionary<string, double> mAchievements = new Dictionary<string, double>();
 
 		public bool IsAuthenticated()
 		{
@@ -70,8 +70,8 @@ namespace GooglePlayGames
 			if (!SignedIn(callback))
 				return;
 			long best;
-			Scores[board] = Scores.TryGetValue(board, out best) ? Math.Max(best, score) : score;
-			Console.Out.WriteLine("play games: score " + board + " = " + score + " (best " + Scores[board] + ")");
+			mScores[board] = mScores.TryGetValue(board, out best) ? Math.Max(best, score) : score;
+			Console.Out.WriteLine("play games: score " + board + " = " + score + " (best " + mScores[board] + ")");
 			if (callback != null)
 				callback(true);
 		}
@@ -81,8 +81,8 @@ namespace GooglePlayGames
 			if (!SignedIn(callback))
 				return;
 			double old;
-			Achievements[achievementId] = Achievements.TryGetValue(achievementId, out old) ? Math.Max(old, progress) : progress;
-			Console.Out.WriteLine("play games: achievement " + achievementId + " = " + Achievements[achievementId] + "%");
+			mAchievements[achievementId] = mAchievements.TryGetValue(achievementId, out old) ? Math.Max(old, progress) : progress;
+			Console.Out.WriteLine("play games: achievement " + achievementId + " = " + mAchievements[achievementId] + "%");
 			if (callback != null)
 				callback(true);
 		}
@@ -92,9 +92,9 @@ namespace GooglePlayGames
 			if (!SignedIn(callback))
 				return;
 			double old;
-			Achievements.TryGetValue(achievementId, out old);
-			Achievements[achievementId] = old + steps;
-			Console.Out.WriteLine("play games: achievement " + achievementId + " = " + Achievements[achievementId] + " steps");
+			mAchievements.TryGetValue(achievementId, out old);
+			mAchievements[achievementId] = old + steps;
+			Console.Out.WriteLine("play games: achievement " + achievementId + " = " + mAchievements[achievementId] + " steps");
 			if (callback != null)
 				callback(true);
 		}
@@ -102,11 +102,6 @@ namespace GooglePlayGames
 		public void ShowAchievementsUI()
 		{
 			Console.Out.WriteLine("play games: achievements ui");
-		}
-
-		public void ShowLeaderboardUI()
-		{
-			Console.Out.WriteLine("play games: leaderboards ui");
 		}
 
 		public void ShowLeaderboardUI(string leaderboardId)
@@ -120,8 +115,6 @@ namespace GooglePlayGames
 		internal bool mAuthenticated;
 
 		public bool authenticated { get { return mAuthenticated; } }
-		public string userName { get { return mAuthenticated ? "Player" : ""; } }
-		public string id { get { return mAuthenticated ? "local" : ""; } }
 
 		// Sign-in always succeeds for the local player.
 		public void Authenticate(Action<bool> callback)

@@ -24,14 +24,12 @@ namespace UnityEngine.Purchasing
 	public interface IStoreController
 	{
 		ProductCollection products { get; }
-		void InitiatePurchase(Product product);
 		void InitiatePurchase(string productId);
 	}
 
 	public class ProductDefinition
 	{
 		public string id { get; internal set; }
-		public ProductType type { get; internal set; }
 	}
 
 	public class ProductMetadata
@@ -93,7 +91,7 @@ namespace UnityEngine.Purchasing
 
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
-			mProducts.Add(new ProductDefinition { id = id, type = type });
+			mProducts.Add(new ProductDefinition { id = id });
 			return this;
 		}
 	}
@@ -113,11 +111,6 @@ namespace UnityEngine.Purchasing
 					product = new Product();
 					product.definition.id = productId;
 				}
-				InitiatePurchase(product);
-			}
-
-			public void InitiatePurchase(Product product)
-			{
 				Console.Out.WriteLine("store: purchase " + product.definition.id);
 				if (!product.availableToPurchase)
 					mListener.OnPurchaseFailed(product, PurchaseFailureReason.ProductUnavailable);
@@ -140,7 +133,6 @@ namespace UnityEngine.Purchasing
 			{
 				Product product = new Product { availableToPurchase = true };
 				product.definition.id = definition.id;
-				product.definition.type = definition.type;
 				product.metadata.localizedPriceString = "$0.99";
 				controller.products.mAll.Add(product);
 			}

@@ -1,26 +1,16 @@
-// Device notification stand-in for UTNotifications: the device's list of scheduled notifications,
-// kept by id (Manager.Instance.Scheduled) and printed as `notification: ...` lines; nothing is shown.
+// Device notification stand-in for UTNotifications: the ids of the device's scheduled notifications
+// (Manager.Instance.Scheduled); each change is printed as a `notification: ...` line; nothing is shown.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 
 namespace UTNotifications
 {
-	public class ScheduledNotification
-	{
-		public int Id;
-		public string Title;
-		public string Text;
-		public DateTime TriggerTime;
-		public int IntervalSeconds; // 0: once
-		public string Profile;
-	}
-
 	public class Manager
 	{
 		public static Manager Instance { get; } = new Manager();
 
-		public Dictionary<int, ScheduledNotification> Scheduled { get; } = new Dictionary<int, ScheduledNotification>();
+		public HashSet<int> Scheduled { get; } = new HashSet<int>();
 
 		// For Engine.Reset (called from the engine stand-in's StandIns.Reset).
 		internal static void Reset()
@@ -35,22 +25,22 @@ namespace UTNotifications
 
 		public void ScheduleNotification(DateTime triggerDateTime, string title, string text, int id, IDictionary<string, string> userData = null, string notificationProfile = null)
 		{
-			Schedule(triggerDateTime, 0, title, text, id, notificationProfile);
+			Schedule(triggerDateTime, 0, title, text, id);
 		}
 
 		public void ScheduleNotificationRepeating(DateTime firstTriggerDateTime, int intervalSeconds, string title, string text, int id, IDictionary<string, string> userData = null, string notificationProfile = null)
 		{
-			Schedule(firstTriggerDateTime, intervalSeconds, title, text, id, notificationProfile);
+			Schedule(firstTriggerDateTime, intervalSeconds, title, text, id);
 		}
 
 		public void ScheduleNotificationRepeating(int firstTriggerInSeconds, int intervalSeconds, string title, string text, int id, IDictionary<string, string> userData = null, string notificationProfile = null)
 		{
-			Schedule(DateTime.Now.AddSeconds(firstTriggerInSeconds), intervalSeconds, title, text, id, notificationProfile);
+			Schedule(DateTime.Now.AddSeconds(firstTriggerInSeconds), intervalSeconds, title, text, id);
 		}
 
-		void Schedule(DateTime time, int interval, string title, string text, int id, string profile)
+		void Schedule(DateTime time, int interval, string title, string text, int id)
 		{
-			Scheduled[id] = new ScheduledNotification { Id = id, Title = title, Text = text, TriggerTime = time, IntervalSeconds = interval, Profile = profile };
+			Scheduled.Add(id);
 			Console.Out.WriteLine("notification: " + id + " \"" + title + ": " + text + "\" at "
 				+ time.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + (interval > 0 ? ", every " + interval + " s" : ""));
 		}

@@ -12,7 +12,6 @@ namespace UnityEngine.Events
 		List<Delegate> mCalls = new List<Delegate>();
 
 		protected void Add(Delegate call) { mCalls.Add(call); }
-		protected void Remove(Delegate call) { mCalls.Remove(call); }
 		protected Delegate[] Calls { get { return mCalls.ToArray(); } }
 
 		/// <summary>A copy with its own listener list (for a copied UI component).</summary>
@@ -27,14 +26,12 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { Add(call); }
-		public void RemoveListener(UnityAction call) { Remove(call); }
 		public void Invoke() { foreach (UnityAction a in Calls) a(); }
 	}
 
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) { Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { Remove(call); }
 		public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in Calls) a(arg0); }
 	}
 }

@@ -7,8 +7,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface ILocalUser
 	{
 		bool authenticated { get; }
-		string userName { get; }
-		string id { get; }
 		void Authenticate(Action<bool> callback);
 	}
 
@@ -17,19 +15,15 @@ namespace UnityEngine.SocialPlatforms
 		ILocalUser localUser { get; }
 		void ReportScore(long score, string board, Action<bool> callback);
 		void ShowAchievementsUI();
-		void ShowLeaderboardUI();
 	}
 
 	public class Local : ISocialPlatform, ILocalUser
 	{
 		public ILocalUser localUser { get { return this; } }
 		public bool authenticated { get { return false; } }
-		public string userName { get { return ""; } }
-		public string id { get { return ""; } }
 
 		public void Authenticate(Action<bool> callback) { if (callback != null) callback(false); }
 		public void ReportScore(long score, string board, Action<bool> callback) { if (callback != null) callback(false); }
 		public void ShowAchievementsUI() { }
-		public void ShowLeaderboardUI() { }
 	}
 }

@@ -9,12 +9,10 @@ namespace UnityEngine
 
 	public class AndroidJavaObject
 	{
-		protected readonly string mName;
-
-		protected AndroidJavaObject(string name) { mName = name; }
+		protected AndroidJavaObject() { }
 
 		/// <summary>A field of this Java object (the activity's "toast" or "vibration" object).</summary>
-		public T Get<T>(string fieldName) { return (T)(object)new AndroidJavaObject(fieldName); }
+		public T Get<T>(string fieldName) { return (T)(object)new AndroidJavaObject(); }
 
 		public void Call(string methodName, params object[] args) { Call<object>(methodName, args); }
 
@@ -26,7 +24,7 @@ namespace UnityEngine
 					((AndroidJavaRunnable)args[0])();
 					break;
 				case "getPackageManager":
-					return (T)(object)new AndroidJavaObject("packageManager");
+					return (T)(object)new AndroidJavaObject();
 				case "ShowMyToast":
 					Console.Out.WriteLine("toast: " + args[0]);
 					break;
@@ -45,7 +43,7 @@ namespace UnityEngine
 
 	public class AndroidJavaClass : AndroidJavaObject
 	{
-		public AndroidJavaClass(string className) : base(className) { }
+		public AndroidJavaClass(string className) { }
 
 		/// <summary>A static field (UnityPlayer.currentActivity).</summary>
 		public T GetStatic<T>(string fieldName) { return Get<T>(fieldName); }

@@ -12,7 +12,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -36,7 +35,7 @@ namespace UnityEngine
 		/// <summary>Host: a touch at x pixel x (mid height) in the next frame; a second call in the same frame adds a second finger.</summary>
 		public static void SetTouch(float x, TouchPhase phase)
 		{
-			sTouches.Add(new Touch { fingerId = sTouches.Count, position = new Vector2(x, Screen.height / 2f), phase = phase });
+			sTouches.Add(new Touch { position = new Vector2(x, Screen.height / 2f), phase = phase });
 		}
 
 		/// <summary>Clears this frame's key changes and touches (called at the end of each frame).</summary>

@@ -88,19 +88,19 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true, isTrigger;
+		public bool isTrigger;
 	}
 
 	public class BoxCollider : Collider { }
 
 	public struct ContactPoint
 	{
-		public Vector3 point, normal;
+		public Vector3 normal;
 
-		public ContactPoint(Vector3 point, Vector3 normal) { this.point = point; this.normal = normal; }
+		public ContactPoint(Vector3 normal) { this.normal = normal; }
 	}
 
-	/// <summary>Host: what the start hands to OnCollisionEnter; one contact per normal, at the other object's position.</summary>
+	/// <summary>Host: what the start hands to OnCollisionEnter; one contact per normal.</summary>
 	public class Collision
 	{
 		public readonly GameObject gameObject;
@@ -109,10 +109,7 @@ namespace UnityEngine
 		public Collision(GameObject other, params Vector3[] normals)
 		{
 			gameObject = other;
-			contacts = Array.ConvertAll(normals, n => new ContactPoint(other.transform.position, n));
+			contacts = Array.ConvertAll(normals, n => new ContactPoint(n));
 		}
-
-		public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
-		public Transform transform { get { return gameObject.transform; } }
 	}
 }

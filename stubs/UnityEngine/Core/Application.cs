@@ -13,7 +13,6 @@ namespace UnityEngine
 		public static event LogCallback logMessageReceived;
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static int targetFrameRate { get; set; } = -1;
 
 		public static void Quit() { Engine.QuitRequested = true; }
 		public static void OpenURL(string url) { Console.Out.WriteLine("open url: " + url); }
@@ -28,7 +27,6 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			logMessageReceived = null;
-			targetFrameRate = -1;
 		}
 	}
 
@@ -47,6 +45,5 @@ namespace UnityEngine
 		/// <summary>Every live object of the type, inactive ones and prefabs included.</summary>
 		public static Object[] FindObjectsOfTypeAll(Type type) { return Engine.Find(type, true, false).ToArray(); }
 		public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Engine.Find(typeof(T), true, false).ConvertAll(o => (T)o).ToArray(); }
-		public static T Load<T>(string path) where T : Object { return null; }
 	}
 }

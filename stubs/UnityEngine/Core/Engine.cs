@@ -11,8 +11,6 @@ namespace UnityEngine
 	{
 		public const float FrameTime = 0.02f;
 		public static bool QuitRequested;
-		/// <summary>Raised by Stop when the start ends; PlayerPrefs are written to their file after it.</summary>
-		public static event Action Stopping;
 
 		internal static readonly List<GameObject> sObjects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> sBehaviours = new List<MonoBehaviour>();
@@ -47,7 +45,6 @@ namespace UnityEngine
 			sDestroy.Clear();
 			sLoading = sPrefabScope = 0;
 			QuitRequested = false;
-			Stopping = null;
 			Application.Reset();
 			SceneManager.Reset();
 			PlayerPrefs.Reset();
@@ -59,8 +56,8 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.frameCount++;
-			Time.sTime += 0.02 * Time.timeScale;
-			Time.sFixed += 0.02 * Time.timeScale;
+			Time.sTime += 0.02;
+			Time.sFixed += 0.02;
 			SceneManager.LoadPending();
 			Advertisements.Advertisement.Ended();
 			while (sStarts.Count > 0)
@@ -75,7 +72,6 @@ namespace UnityEngine
 			{
 				Each(FixedUpdate);
 				Rigidbody.Step(Time.fixedDeltaTime);
-				sRoutines.FindAll(c => c.mWait is WaitForFixedUpdate).ForEach(Resume);
 			}
 			Each(Update);
 			foreach (Coroutine c in sRoutines.ToArray())
@@ -83,8 +79,7 @@ namespace UnityEngine
 			foreach (Invocation i in sInvokes.ToArray())
 			{
 				if (Time.sTime < i.mDue - 1e-6 || !sInvokes.Contains(i)) continue;
-				if (i.mRate > 0) i.mDue += i.mRate;
-				else sInvokes.Remove(i);
+				i.mDue += i.mRate;
 				CallByName(i.mOwner, i.mName, null);
 			}
 			Each(LateUpdate);
@@ -101,19 +96,15 @@ namespace UnityEngine
 			GUI.EndFrame();
 		}
 
-		public static void RunFrames(int n)
+		static void RunFrames(int n)
 		{
 			for (int i = 0; i < n && !QuitRequested; i++) Frame();
 		}
 
 		public static void RunSeconds(float s) { RunFrames((int)Math.Ceiling(s / FrameTime - 1e-3)); }
 
-		/// <summary>The start ends: raises Stopping, then writes PlayerPrefs to their file.</summary>
-		public static void Stop()
-		{
-			Stopping?.Invoke();
-			PlayerPrefs.Save();
-		}
+		/// <summary>The start ends: writes PlayerPrefs to their file.</summary>
+		public static void Stop() { PlayerPrefs.Save(); }
 
 		/// <summary>While the scope is not disposed, every new GameObject is a prefab asset: outside every scene, never updated or found, only copied by Instantiate.</summary>
 		public static IDisposable Prefabs()
@@ -286,7 +277,6 @@ namespace UnityEngine
 			}
 			object y = c.mRoutine.Current;
 			c.mFrame = Time.frameCount;
-			if (y is IEnumerator nested) y = c.mOwner.StartCoroutine(nested);
 			if (y is WaitForSeconds w) c.mWake = Time.sTime + w.mSeconds;
 			c.mWait = y;
 		}
@@ -295,9 +285,7 @@ namespace UnityEngine
 		{
 			object y = c.mWait;
 			if (y is WaitForSeconds) return Time.sTime >= c.mWake - 1e-6;
-			if (y is Coroutine k) return k.mDone;
-			if (y is AsyncOperation a) return a.isDone;
-			return !(y is WaitForEndOfFrame || y is WaitForFixedUpdate);
+			return !(y is WaitForEndOfFrame);
 		}
 
 		static void Resume(Coroutine c)
@@ -319,16 +307,14 @@ namespace UnityEngine
 		internal static double sTime, sFixed;
 
 		public static float time { get { return (float)sTime; } }
-		public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
+		public static float deltaTime { get { return Engine.FrameTime; } }
 		public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
-		public static float timeScale { get; set; } = 1;
 		public static int frameCount { get; internal set; }
 
 		internal static void Reset()
 		{
 			sTime = sFixed = 0;
 			fixedDeltaTime = Engine.FrameTime;
-			timeScale = 1;
 			frameCount = 0;
 		}
 	}

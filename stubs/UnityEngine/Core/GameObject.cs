@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: GameObject, Component and Behaviour
 using System;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -11,7 +10,6 @@ namespace UnityEngine
 		internal Transform mTransform;
 		internal bool mActive = true, mPrefab, mDontDestroy, mDying;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, null) { }
 
 		public GameObject(string name, params Type[] components)
@@ -29,18 +27,8 @@ namespace UnityEngine
 		public Transform transform { get { return mTransform; } }
 		public GameObject gameObject { get { return this; } }
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
 		public bool activeSelf { get { return mActive; } }
 		public bool activeInHierarchy { get { return mActive && (mTransform.mParent is null || mTransform.mParent.mGameObject.activeInHierarchy); } }
-
-		public Scene scene
-		{
-			get
-			{
-				GameObject root = mTransform.root.mGameObject;
-				return root.mPrefab ? default : root.mDontDestroy ? new Scene("DontDestroyOnLoad", -1) : SceneManager.GetActiveScene();
-			}
-		}
 
 		public void SetActive(bool value)
 		{
@@ -116,7 +104,6 @@ namespace UnityEngine
 				if (c is MonoBehaviour b && !b.mDestroyed) Engine.CallByName(b, methodName, value);
 		}
 
-		public static GameObject Find(string name) { return Engine.FindGameObjects(g => g.mName == name).Find(g => true); }
 		public static GameObject FindGameObjectWithTag(string tag) { return Engine.FindGameObjects(g => g.tag == tag).Find(g => true); }
 	}
 
@@ -130,11 +117,7 @@ namespace UnityEngine
 
 		public bool CompareTag(string t) { return mGameObject.CompareTag(t); }
 		public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
 		public T GetComponentInChildren<T>() { return mGameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponents<T>() { return mGameObject.GetComponents<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName, object value = null) { mGameObject.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component

@@ -48,16 +48,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return Engine.CallByName(this, methodName, null) is IEnumerator e ? StartCoroutine(e) : null;
-		}
-
-		public void StopCoroutine(Coroutine routine) { Engine.sRoutines.FindAll(c => c == routine).ForEach(Engine.Stop); }
-		public void StopCoroutine(IEnumerator routine) { Engine.sRoutines.FindAll(c => c.mRoutine == routine).ForEach(Engine.Stop); }
 		public void StopAllCoroutines() { Engine.sRoutines.FindAll(c => ReferenceEquals(c.mOwner, this)).ForEach(Engine.Stop); }
-
-		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0); }
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
@@ -65,8 +56,6 @@ namespace UnityEngine
 		}
 
 		public void CancelInvoke() { Engine.sInvokes.RemoveAll(i => ReferenceEquals(i.mOwner, this)); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }
@@ -78,7 +67,6 @@ namespace UnityEngine
 	}
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{

@@ -32,9 +32,6 @@ namespace UnityEngine
 		/// <summary>Called on each copy that Instantiate made, after the fields were copied and remapped.</summary>
 		protected internal virtual void OnCloned(Object source) { }
 
-		public static Object Instantiate(Object original) { return Clone(original, null, false, default, default); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, true, position, rotation); }
-		public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, default, default); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false, default, default); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, null, true, position, rotation); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false, default, default); }

@@ -6,19 +6,18 @@ namespace UnityEngine.SceneManagement
 {
 	public struct Scene
 	{
-		internal Scene(string name, int buildIndex) { this.name = name; this.buildIndex = buildIndex; }
+		internal Scene(string name) { this.name = name; }
 
 		public string name { get; }
-		public int buildIndex { get; }
 	}
 
 	public static class SceneManager
 	{
 		static readonly List<KeyValuePair<string, Action>> sScenes = new List<KeyValuePair<string, Action>>();
 		static readonly List<AsyncOperation> sPending = new List<AsyncOperation>();
-		static Scene sActive = new Scene("", -1);
+		static Scene sActive = new Scene("");
 
-		/// <summary>Host: the scene NAME is made by BUILD (build index = registration order).</summary>
+		/// <summary>Host: the scene NAME is made by BUILD.</summary>
 		public static void Register(string name, Action build)
 		{
 			int i = sScenes.FindIndex(s => s.Key == name);
@@ -28,14 +27,13 @@ namespace UnityEngine.SceneManagement
 
 		public static Scene GetActiveScene() { return sActive; }
 		public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName); }
-		public static void LoadScene(int sceneBuildIndex) { Queue(sceneBuildIndex, "" + sceneBuildIndex); }
-		public static AsyncOperation LoadSceneAsync(string sceneName) { return Queue(sScenes.FindIndex(s => s.Key == sceneName), sceneName); }
 
-		static AsyncOperation Queue(int index, string what)
+		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
-			if (index < 0 || index >= sScenes.Count)
+			int index = sScenes.FindIndex(s => s.Key == sceneName);
+			if (index < 0)
 			{
-				Debug.LogError("Scene '" + what + "' couldn't be loaded because it has not been added to the build settings");
+				Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");
 				return null;
 			}
 			var op = new AsyncOperation { mScene = index, progress = 0.9f };
@@ -52,7 +50,7 @@ namespace UnityEngine.SceneManagement
 				sPending.RemoveAt(0);
 				foreach (GameObject g in Engine.sObjects.ToArray())
 					if (g.transform.parent is null && !g.mPrefab && !g.mDontDestroy) Engine.Kill(g);
-				sActive = new Scene(sScenes[op.mScene].Key, op.mScene);
+				sActive = new Scene(sScenes[op.mScene].Key);
 				Engine.Build(sScenes[op.mScene].Value);
 				op.progress = 1;
 				op.isDone = true;
@@ -63,7 +61,7 @@ namespace UnityEngine.SceneManagement
 		{
 			sScenes.Clear();
 			sPending.Clear();
-			sActive = new Scene("", -1);
+			sActive = new Scene("");
 		}
 	}
 }
