@@ -21,7 +21,7 @@ public class AnalyticsManager : MonoBehaviour {
 	public int mAverageHops;
 	public int mPersonalHighscoreHops;
 	/// <summary>
-	/// The highscore before the last round, so a beaten one can be told apart.
+	/// The highscore from before the round that is playing or ending, so a beaten one can be told apart.
 	/// </summary>
 	public int mOldPersonalHighscore;
 	private int mRoundsCounted;
@@ -41,6 +41,15 @@ public class AnalyticsManager : MonoBehaviour {
 			mRoundsCounted = PlayerPrefs.GetInt("RoundsCounted", 0);
 			mPersonalHighscoreHops = PlayerPrefs.GetInt("PersonalHighscoreHops", 0);
 			mAverageHops = mRoundsCounted > 0 ? mTotalHops / mRoundsCounted : 0;
+		}
+	}
+
+	// While a round is played the highscore is the one it may beat: kept until the round is counted.
+	void Update()
+	{
+		if (FSM.Instance.CurrentState == GameState.Playing)
+		{
+			mOldPersonalHighscore = mPersonalHighscoreHops;
 		}
 	}
 

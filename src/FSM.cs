@@ -25,6 +25,8 @@ public class FSM
 		{ new StateTransition(GameState.Playing, FSMEvent.stumble), GameState.Revivable },
 		{ new StateTransition(GameState.Revivable, FSMEvent.revive), GameState.Playing },
 		{ new StateTransition(GameState.Revivable, FSMEvent.die), GameState.Dead },
+		{ new StateTransition(GameState.Revivable, FSMEvent.resume), GameState.Playing },
+		{ new StateTransition(GameState.Revivable, FSMEvent.paused), GameState.Pause },
 		{ new StateTransition(GameState.Dead, FSMEvent.paused), GameState.Pause },
 		{ new StateTransition(GameState.Dead, FSMEvent.resume), GameState.Playing }
 	};

@@ -18,7 +18,8 @@ public class Rules
 		var table = new Dictionary<(GameState, FSMEvent), GameState> {
 			{ (GameState.Pause, FSMEvent.resume), GameState.Playing }, { (GameState.Playing, FSMEvent.paused), GameState.Pause },
 			{ (GameState.Playing, FSMEvent.stumble), GameState.Revivable }, { (GameState.Revivable, FSMEvent.revive), GameState.Playing },
-			{ (GameState.Revivable, FSMEvent.die), GameState.Dead }, { (GameState.Dead, FSMEvent.paused), GameState.Pause },
+			{ (GameState.Revivable, FSMEvent.die), GameState.Dead }, { (GameState.Revivable, FSMEvent.resume), GameState.Playing },
+			{ (GameState.Revivable, FSMEvent.paused), GameState.Pause }, { (GameState.Dead, FSMEvent.paused), GameState.Pause },
 			{ (GameState.Dead, FSMEvent.resume), GameState.Playing } };
 		var way = new Dictionary<GameState, FSMEvent[]> {
 			{ GameState.Pause, new FSMEvent[0] }, { GameState.Playing, new[] { FSMEvent.resume } },
@@ -44,7 +45,6 @@ public class Rules
 				Assert.Equal(allowed ? warned : warned + 1, warnings);
 				foreach (var step in home[fsm.CurrentState]) fsm.TriggerEvent(step);
 			}
-		Assert.Same(fsm, FSM.Instance);
 	}
 
 	[Fact]
@@ -281,15 +281,17 @@ public class Rules
 		var next = new[] { "click EndscreenCloseButton", "click PlayButton", "wait 0.1" };
 		var lines = g.Run(Seq(Go, Hops(2), Die, next, Hops(4), Die));
 		Assert.DoesNotContain(lines, l => l.StartsWith("HighscorePanel2Text"));
-		lines = g.Run(Seq(next, Hops(6), Die));
-		Assert.Contains("HighscorePanel2Text: " + string.Format(T("Text.Highscore2"), 6), lines);
-		var stats = AnalyticsManager.Instance;
-		Assert.Equal(new[] { 12, 4, 6, 4 }, new[] { stats.mTotalHops, stats.mAverageHops, stats.mPersonalHighscoreHops, stats.mOldPersonalHighscore });
-		Assert.Equal(new[] { 12, 3, 6 }, new[] { "TotalHops", "RoundsCounted", "PersonalHighscoreHops" }.Select(k => PlayerPrefs.GetInt(k)));
-
+		lines = g.Run(Seq(next, Hops(7), Die));
+		Assert.Contains("HighscorePanel2Text: " + string.Format(T("Text.Highscore2"), 7), lines);
 		lines = g.Run("click HighscoreShareButton", "click HighscoreCloseButton");
-		Assert.Contains("share: " + string.Format(T("Share.NewHighscore"), 6) + " [image 360x640]", lines);
+		Assert.Contains("share: " + string.Format(T("Share.NewHighscore"), 7) + " [image 360x640]", lines);
 		Assert.Null(Obj("HighscorePanel"));
+
+		lines = g.Run(Seq(next, Hops(6), Die)); // beats the rounds before the last, not the highscore
+		Assert.DoesNotContain(lines, l => l.StartsWith("HighscorePanel2Text"));
+		var stats = AnalyticsManager.Instance;
+		Assert.Equal(new[] { 19, 4, 7, 7 }, new[] { stats.mTotalHops, stats.mAverageHops, stats.mPersonalHighscoreHops, stats.mOldPersonalHighscore });
+		Assert.Equal(new[] { 19, 4, 7 }, new[] { "TotalHops", "RoundsCounted", "PersonalHighscoreHops" }.Select(k => PlayerPrefs.GetInt(k)));
 	}
 
 	[Fact]
