@@ -28,6 +28,7 @@ public static class Prefabs
 			Elements = new GameObject[10];
 			for (int i = 0; i < 10; i++) Elements[i] = MakeElement(i);
 			Hill = Piece("Hill"); Mountain = Piece("Mountain");
+			Hill.tag = Mountain.tag = "Ground";
 			Coin = Piece("Coin"); BananaCoin = Piece("BananaCoin");
 			Candy1Coin = Piece("Candy1Coin"); Candy2Coin = Piece("Candy2Coin"); Candy3Coin = Piece("Candy3Coin");
 		}
@@ -75,7 +76,7 @@ public static class Prefabs
 		return go;
 	}
 
-	/// <summary>A piece of scenery tagged Ground with a renderer, its materials and the scenery scripts.</summary>
+	/// <summary>A piece of scenery with a renderer, its materials and the scenery scripts.</summary>
 	static GameObject Piece(string name)
 	{
 		var go = Build.Obj(name);

@@ -413,9 +413,11 @@ public class Rules
 			var g = new Game();
 			g.Start(withPrefsFile: true);
 			StandardPurchasingModule.TestStoreReachable = StandardPurchasingModule.TestCompletePurchases = true;
-			g.Run(Seq("click OptionsButton", "click NotificationButton", "click TutorialButton", "slide SoundSlider -80", "click CloseOptionsButton",
-				"click GetCoinsButton", "click PlayButton", Hops(3), Die, "click EndscreenCloseButton", "click ShopButton", "click NextButton", "click PlayOrBuyButton"));
-			g.Stop();
+			g.Run(Seq("click OptionsButton", "click NotificationButton", "click CloseOptionsButton", "click GetCoinsButton", "click ShopButton",
+				"click NextButton", "click PlayOrBuyButton", "click PlayOrBuyButton", "wait 0.5", Hops(3), Die, "click EndscreenCloseButton",
+				"click OptionsButton", "slide SoundSlider -40", "click CloseOptionsButton", "click QuitButton", "click QuitYesButton"));
+			Assert.True(g.Stopped);
+			g.Stop(); // the tutorial seen and the volume are saved as the game quits
 
 			g = new Game();
 			g.Start(withPrefsFile: true);
@@ -423,7 +425,7 @@ public class Rules
 			Assert.Equal(new[] { 3, 3, 3 }, new[] { AnalyticsManager.Instance.mTotalHops, AnalyticsManager.Instance.mAverageHops, AnalyticsManager.Instance.mPersonalHighscoreHops });
 			Assert.Equal(CharacterNames.Unicorn, Player.mName);
 			Build.Mixer.GetFloat("SFXVolume", out float sfx);
-			Assert.Equal(-80f, sfx);
+			Assert.Equal(-40f, sfx);
 			g.Run("click OptionsButton");
 			Assert.Equal(new[] { T("OFF"), T("OFF") }, new[] { Shown("NotificationText"), Shown("TutorialText") });
 			g.Run("click CloseOptionsButton", "click PlayButton");

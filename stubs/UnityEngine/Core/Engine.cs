@@ -103,8 +103,12 @@ namespace UnityEngine
 
 		public static void RunSeconds(float s) { RunFrames((int)Math.Ceiling(s / FrameTime - 1e-3)); }
 
-		/// <summary>The start ends: writes PlayerPrefs to their file.</summary>
-		public static void Stop() { PlayerPrefs.Save(); }
+		/// <summary>The start ends as the game quits: the live objects are disabled and destroyed, then PlayerPrefs are written to their file.</summary>
+		public static void Stop()
+		{
+			sObjects.FindAll(g => g.mTransform.mParent is null && !g.mPrefab).ForEach(Kill);
+			PlayerPrefs.Save();
+		}
 
 		/// <summary>While the scope is not disposed, every new GameObject is a prefab asset: outside every scene, never updated or found, only copied by Instantiate.</summary>
 		public static IDisposable Prefabs()
