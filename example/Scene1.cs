@@ -214,7 +214,6 @@ public static class Scene1Scene
 		Button("AchievementsButton", gpgPanel, quests.ShowAchievements);
 		Button("LeaderboardButton", gpgPanel, quests.ShowLeaderboard);
 		Button("QuestsButton", gpgPanel, quests.OldViewQuests);
-		Button("ViewQuestsButton", gpgPanel, quests.ViewQuests);
 		Button("SignOutButton", gpgPanel, gpg.LogOut);
 		Button("CloseGooglePlayButton", gpgPanel, show.HideGooglePlayGames);
 		Set(show, "mOptionsPanel", optionsPanel, "mPlayButton", play, "mCoinPanel", coinPanel, "mGachaponPanel", gachapon,
@@ -224,11 +223,11 @@ public static class Scene1Scene
 		var questPanel = UI("QuestPanel", canvas, false);
 		var progress = Image("QuestProgressBar", questPanel);
 		progress.gameObject.tag = "QuestProgressBar";
-		var accept = Button("AcceptButton", today, qm.AcceptQuest);
+		var accept = Button("AcceptButton", questPanel, qm.AcceptQuest);
 		Text("AcceptButtonText", accept.gameObject);
 		Button("CloseQuestButton", questPanel, qm.HideQuestPanel);
 		// The quest details open from the Google Play Games panel (ShowQuestPanel closes that panel).
-		var questButton = Button("QuestButton", gpgPanel, qm.ShowQuestPanel);
+		var questButton = Button("QuestButton", gpgPanel, quests.ViewQuests);
 		var completePanel = UI("QuestCompletePanel", canvas, false);
 		var completeClip = Asset<AnimationClip>("QuestComplete");
 		completePanel.AddComponent<Animation>().AddClip(completeClip, completeClip.name);

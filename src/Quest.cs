@@ -77,8 +77,6 @@ public class Quest
         mQuestCompleted = true;
         mProgress = mCompleteProgress;
         Points.Instance.AddCoins(mReward);
-        // Coins are added both to Points and to the saved total.
-        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 0) + mReward);
 
         ToastMsg.ShowToastMsg(LanguageManager.Instance.GetTextValue("YouEarned") + mReward + LanguageManager.Instance.GetTextValue("Coins"), 2000);
         if (QuestManager.Instance.mCoinParticles)

@@ -72,7 +72,7 @@ public class QuestStuff : MonoBehaviour
 
     public void ViewQuests()
     {
-
+        QuestManager.Instance.ShowQuestPanel();
     }
     public void OldViewQuests()
     {
@@ -161,8 +161,6 @@ public class QuestStuff : MonoBehaviour
                     var coins = int.Parse(json.GetField("coins").ToString());
 
                     Points.Instance.AddCoins(coins);
-                    // As with daily quests, coins go to both Points and the saved total.
-                    PlayerPrefs.SetInt("Coins",PlayerPrefs.GetInt("Coins",0) + coins);
 
                     ToastMsg.ShowToastMsg(LanguageManager.Instance.GetTextValue("YouEarned") + coins + LanguageManager.Instance.GetTextValue("Coins"), 2000);
                     if (mCoinParticles)

@@ -135,20 +135,27 @@ public class Jobs
 			Seq("down D", Hops(5)), Times("enter TrainPassed", 3), Times("enter FenceJump", 5) };
 		int[] reward = { 30, 25, 20, 25, 25, 35, 30 };
 		var g = Begin();
-		var lines = g.Run("click AcceptButton");
+		var lines = g.Run("click GooglePlayButton", "click QuestButton", "click AcceptButton");
+		Assert.StartsWith("0/", lines.After("QuestProgressText: "));
 		Assert.Contains("notification: 3 \"" + T("Notification.QuestTimeTitle") + ": " + T("Notification.QuestTime") + "\" at "
 			+ DateTime.Today.AddHours(19).AddMinutes(58).AddSeconds(17).ToString("yyyy-MM-dd HH:mm:ss"), lines);
 		Assert.Null(Obj("AcceptButton"));
 
-		lines = g.Run(Seq(Go, counts[day]));
+		lines = g.Run(Seq("click CloseQuestButton", Go, counts[day]));
 		if (day == 3) // Wednesday's quest gets no progress from play
 			Assert.DoesNotContain(lines, l => l.StartsWith("toast:"));
 		else
 		{
 			Assert.Contains("toast: " + T("YouEarned") + reward[day] + T("Coins"), lines);
 			Assert.Contains("CoinsText: " + (48 + reward[day]), lines);
+			Assert.Equal(48 + reward[day], PlayerPrefs.GetInt("Coins"));
 			Assert.Contains("notification: cancel 3", lines);
 		}
+		g.Run("click RestartButton", "wait 0.1", "click PauseButton");
+		Assert.Null(Obj("AcceptButton")); // not on the menu after a Scene1 load
+		g.Run("click GooglePlayButton", "click QuestButton");
+		Assert.NotNull(Obj("QuestPanel"));
+		Assert.Null(Obj("AcceptButton"));
 	}
 
 	[Fact]
@@ -327,7 +334,7 @@ public class Jobs
 		Assert.Contains("play games: leaderboard ui LEADERBOARD_ID_PLACEHOLDER", lines);
 		Assert.Contains("play games: milestone claimed Hopper", lines);
 		Assert.Contains("toast: " + T("YouEarned") + 50 + T("Coins"), lines);
-		Assert.Equal(98, Points.Instance.Coins);
+		Assert.Equal(new[] { 98, 98 }, new[] { Points.Instance.Coins, PlayerPrefs.GetInt("Coins") });
 
 		PlayGamesPlatform.Instance.Quests.SetUiResult(QuestUiResult.UserRequestsQuestAcceptance, "Swimmer", null);
 		lines = g.Run("click QuestsButton", "click SignOutButton", "click SignOutButton");

@@ -191,7 +191,7 @@ public class Rules
 		Assert.Same(QuestManager.Instance.mQuests[day], quest);
 		Assert.Equal(new[] { 0, 0 }, new[] { quest.mProgress, PlayerPrefs.GetInt("QuestProgress" + day) });
 		Assert.False(quest.mQuestAccepted);
-		g.Run("click AcceptButton");
+		g.Run("click GooglePlayButton", "click QuestButton", "click AcceptButton");
 		Assert.Equal(new[] { 1, 0 }, new[] { PlayerPrefs.GetInt("QuestAccepted" + day), PlayerPrefs.GetInt("QuestAccepted" + other) });
 
 		g = Begin(saved(DateTime.Now));
@@ -208,6 +208,7 @@ public class Rules
 
 		var lines = g.Run("click GooglePlayButton", "click QuestButton");
 		Assert.Contains("QuestProgressText: " + (target - 1) + "/" + target, lines);
+		Assert.Null(Obj("AcceptButton"));
 		quest.ReportProgress(1);
 		quest.ReportProgress(1);
 		Assert.True(quest.mQuestCompleted);
