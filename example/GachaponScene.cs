@@ -47,7 +47,7 @@ static class GachaponScene
 			Build.Set(gl, s, Build.Asset<Sprite>(s.Substring(1)));
 
 		var unlock = Build.Button("UnlockCharButton", canvas, gl.RevealOrSink);
-		var dice = Build.Button("DiceButton", unlock.gameObject, gl.RevealOrSink);
+		var dice = Build.Button("DiceButton", canvas, gl.RevealOrSink);
 		dice.GetComponent<Image>().sprite = Build.Asset<Sprite>("Dice");
 		var buttons = Build.UI("ButtonPanel", canvas, false);
 		var share = Build.Add<Share>(logic, "mGL", gl, "mButtonPanel", buttons);

@@ -343,6 +343,7 @@ public class GachaponLogic : MonoBehaviour
         }
         else
         {
+            CharacterSelect.Instance.CharacterIndex = CharacterSelect.Instance.mNewesUnlockedChar;
             SceneState.Instance.PreviousScene = "Shop";
             mGoto.GoToScene1(false);
         }

@@ -98,6 +98,7 @@ public class TestPlayChar : MonoBehaviour {
                 // All rounds are used. EndTesting also schedules the next offer.
                 if (mRoundsToTest == 0 && FSM.Instance.CurrentState == GameState.Dead)
                 {
+                    mCoinPanelShown = mGetCoinsPanel.activeInHierarchy;
                     EndTesting();
                 }
                 else if (null != mTestChar && mTestChar.GetComponent<PlayerBehaviour>().mName != CharacterNames.Random)

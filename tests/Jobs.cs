@@ -173,7 +173,7 @@ public class Jobs
 		var won = CharacterSelect.Instance.mCharactersAvailable[CharacterSelect.Instance.mNewesUnlockedChar].GetComponent<PlayerBehaviour>();
 		Assert.Equal(1, PlayerPrefs.GetInt(won.mName + "Unlocked"));
 
-		lines = g.Run("click RetryButton", "click ShareButton", "wait 0.1", "click PlayButton", "wait 0.1");
+		lines = g.Run("click RetryButton", "click ShareButton", "wait 0.1", "click DiceButton", "wait 0.1"); // the dice leaves for the round
 		Assert.Contains("RetryButton is not interactable", lines);
 		Assert.Contains("share: " + T("Share.IUnlocked") + name + T("Share.Recently") + " [image 540x960]", lines);
 		Assert.Contains("scene: Scene1", lines);
@@ -249,6 +249,7 @@ public class Jobs
 		Assert.Equal(0, PlayerPrefs.GetInt(test + "_Testable"));
 		Assert.Equal(3, PlayerPrefs.GetInt("mRoundsToTest"));
 		Assert.InRange((DateTime.Parse(PlayerPrefs.GetString("mNextTestPlay")) - DateTime.Now).TotalSeconds, 590, 600);
+		Assert.Contains("ad: rewardedVideo", g.Run("click GetCoinsButton"));
 	}
 
 	[Fact]
