@@ -40,9 +40,6 @@ public class Game
 	/// <summary>True after quit, or when the game quit itself.</summary>
 	public bool Stopped { get; private set; }
 
-	/// <summary>Every line printed since Start.</summary>
-	public List<string> Output { get { return sTee.All; } }
-
 	/// <summary>
 	/// A new device start: resets the world and the game's static state, keeps PlayerPrefs in
 	/// playerprefs.txt when withPrefsFile, makes the prefabs, loads Splash and, when throughSplash,

@@ -274,9 +274,9 @@ public class Jobs
 		Assert.Contains("CreditsText: Mitwirkende", lines);
 		Assert.Equal("de", PlayerPrefs.GetString("SelectedLanguage"));
 
-		lines = g.Run("click CreditsButton", "click CloseOptionsButton", "click GooglePlayButton");
+		g.Run("click CreditsButton", "click CloseOptionsButton", "click GooglePlayButton");
 		Assert.NotNull(Obj("GooglePlayPanel"));
-		lines = g.Run("click CloseGooglePlayButton", "click PlayButton");
+		g.Run("click CloseGooglePlayButton", "click PlayButton");
 		Assert.Null(Obj("TutorialPanel"));
 		Assert.Equal(GameState.Playing, FSM.Instance.CurrentState);
 

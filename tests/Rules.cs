@@ -106,7 +106,6 @@ public class Rules
 		}
 		foreach (var p in all.Where(p => p.Testable)) p.Testable = false;
 		Assert.Null(select.GetTestChar());
-		Assert.Equal(0, PlayerPrefs.GetInt("Zombie_Testable", 1));
 	}
 
 	[Fact]

@@ -1,5 +1,5 @@
 // Sign-in service stand-in for GooglePlayGames: the (old) quests client. Its UI hands the callback
-// what a test or the start set with SetUiResult (nothing by default); Accept and ClaimMilestone
+// what a test set with SetUiResult (nothing by default); Accept and ClaimMilestone
 // answer Success.
 using System;
 

@@ -6,10 +6,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-	public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum ProductType { NonConsumable }
+	public enum InitializationFailureReason { NoProductsAvailable }
+	public enum PurchaseFailureReason { ProductUnavailable, PaymentDeclined }
+	public enum PurchaseProcessingResult { Complete }
 
 	public interface IExtensionProvider { }
 
@@ -34,7 +34,7 @@ namespace UnityEngine.Purchasing
 
 	public class ProductMetadata
 	{
-		public string localizedPriceString { get; internal set; }
+		public string localizedPriceString { get; }
 	}
 
 	public class Product
@@ -133,7 +133,6 @@ namespace UnityEngine.Purchasing
 			{
 				Product product = new Product { availableToPurchase = true };
 				product.definition.id = definition.id;
-				product.metadata.localizedPriceString = "$0.99";
 				controller.products.mAll.Add(product);
 			}
 			listener.OnInitialized(controller, controller);

@@ -42,7 +42,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { sData[key] = value; }
 		public static void SetString(string key, string value) { sData[key] = value; }
 		public static bool HasKey(string key) { return sData.ContainsKey(key); }
-		public static void DeleteAll() { sData.Clear(); }
 
 		public static void Save()
 		{
