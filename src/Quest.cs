@@ -4,6 +4,7 @@ using SmartLocalization;
 using UnityEngine;
 using UnityEngine.Analytics;
 using UnityEngine.UI;
+using System.Globalization;
 
 /// <summary>
 /// One quest per weekday; the index in QuestManager.mQuests is the number appended to every
@@ -60,7 +61,7 @@ public class Quest
 
         // The accept time is stored under the same key as the completion time, so a quest accepted
         // today counts as touched today and is not reset on the next start.
-        PlayerPrefs.SetString("QuestmLastCompleted" + QuestManager.Instance.GetIdexByQuest(this), DateTime.Now.ToString());
+        PlayerPrefs.SetString("QuestmLastCompleted" + QuestManager.Instance.GetIdexByQuest(this), DateTime.Now.ToString(CultureInfo.InvariantCulture));
     }
 
     public void CompleteQuest()
@@ -89,7 +90,7 @@ public class Quest
             GameObject.FindObjectOfType<QuestStuff>().DeactivateQuestIndicators();
         }
 
-        PlayerPrefs.SetString("QuestmLastCompleted" + QuestManager.Instance.GetIdexByQuest(this), DateTime.Now.ToString());
+        PlayerPrefs.SetString("QuestmLastCompleted" + QuestManager.Instance.GetIdexByQuest(this), DateTime.Now.ToString(CultureInfo.InvariantCulture));
         QuestManager.Instance.QuestCompletePanel.GetComponent<Animation>().Play (QuestManager.Instance.mAnimationClip.name);
         // Notification id 3 is the evening reminder scheduled on accept; the reminder is no longer
         // needed once the quest is done.

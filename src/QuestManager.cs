@@ -2,6 +2,7 @@ using System;
 using SmartLocalization;
 using UnityEngine;
 using UnityEngine.UI;
+using System.Globalization;
 
 /// <summary>
 /// Scene singleton; it picks today's quest by weekday and fills the quest panels.
@@ -77,7 +78,7 @@ public class QuestManager : MonoBehaviour
 
             mQuests[i].mName = LanguageManager.Instance.GetTextValue("Quest.Name" + i);
             mQuests[i].mQuestText = LanguageManager.Instance.GetTextValue("Quest.Text" + i);
-            mQuests[i].mLastCompleted = PlayerPrefs.GetString("QuestmLastCompleted" + i, DateTime.MinValue.ToString());
+            mQuests[i].mLastCompleted = PlayerPrefs.GetString("QuestmLastCompleted" + i, DateTime.MinValue.ToString(CultureInfo.InvariantCulture));
             mQuests[i].Init(i);
             // The quest whose mActiveDay is today becomes current. If two quests share a weekday,
             // the later one wins.
@@ -108,8 +109,8 @@ public class QuestManager : MonoBehaviour
         mAcceptButton.GetComponentInChildren<Text>(true).text = LanguageManager.Instance.GetTextValue("Quest.Accept");
 
         // mLastCompleted is stored with DateTime.ToString and read back with DateTime.Parse under
-        // the current culture. If no quest matches today, mCurrentQuest is null here.
-        DateTime mLastCompleted = DateTime.Parse(mCurrentQuest.mLastCompleted);
+        // the invariant culture. If no quest matches today, mCurrentQuest is null here.
+        DateTime mLastCompleted = DateTime.Parse(mCurrentQuest.mLastCompleted, CultureInfo.InvariantCulture);
         // Any date other than today clears the current quest's state, so a quest can be done once
         // per day.
         if (mLastCompleted.Date != DateTime.Now.Date)

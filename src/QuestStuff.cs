@@ -6,6 +6,7 @@ using SmartLocalization;
 using UnityEngine;
 using UnityEngine.Analytics;
 using UnityEngine.UI;
+using System.Globalization;
 
 /// <summary>
 /// Handles Play Games achievements, leaderboard and quests, plus the daily "new quest" indicators.
@@ -20,10 +21,10 @@ public class QuestStuff : MonoBehaviour
 
     public void Start()
     {
-        // The fallback date lies in the past, so indicators show on first launch. It is a
-        // US-format string that DateTime.Parse reads under the current culture.
+        // The fallback date lies in the past, so indicators show on first launch. Dates are
+        // stored and read in the invariant culture's format, whatever the device's region.
         var s = PlayerPrefs.GetString("NewQuestAvailable", "4/18/2000 3:43:55 PM");
-        mTime = DateTime.Parse(s);
+        mTime = DateTime.Parse(s, CultureInfo.InvariantCulture);
         // Indicators show when the last dismissal was before today.
         if (mTime.Date < DateTime.Now.Date)
         {
@@ -128,10 +129,10 @@ public class QuestStuff : MonoBehaviour
         // Stamps today's date so that Start hides the indicators until tomorrow. The date is only
         // written when it is not already today.
         var s = PlayerPrefs.GetString("NewQuestAvailable", "4/18/2000 3:43:55 PM");
-        mTime = DateTime.Parse(s);
+        mTime = DateTime.Parse(s, CultureInfo.InvariantCulture);
         if (mTime.Date != DateTime.Now.Date)
         {
-            PlayerPrefs.SetString("NewQuestAvailable", DateTime.Now.ToString());
+            PlayerPrefs.SetString("NewQuestAvailable", DateTime.Now.ToString(CultureInfo.InvariantCulture));
         }
     }
 

@@ -2,6 +2,7 @@ using SmartLocalization;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using System.Globalization;
 
 /// <summary>
 /// Shows the free gift button with a countdown to the time stored under "mNextFreeGift", and hides
@@ -48,10 +49,10 @@ public class ShowFreeGift : MonoBehaviour {
 
         // First launch stores now plus 10 minutes, which matches the 600 second first notification
         // above.
-        mNextFreeGift = PlayerPrefs.GetString("mNextFreeGift",DateTime.Now.AddMinutes(10).ToString());
+        mNextFreeGift = PlayerPrefs.GetString("mNextFreeGift",DateTime.Now.AddMinutes(10).ToString(CultureInfo.InvariantCulture));
         PlayerPrefs.SetString("mNextFreeGift",mNextFreeGift);
-        // The stored string is written and parsed with the current culture's DateTime format.
-        mTime = DateTime.Parse(mNextFreeGift);
+        // The stored string is written and parsed in the invariant culture's DateTime format.
+        mTime = DateTime.Parse(mNextFreeGift, CultureInfo.InvariantCulture);
     
 	}
 	

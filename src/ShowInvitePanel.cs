@@ -2,6 +2,7 @@ using SmartLocalization;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using System.Globalization;
 
 /// <summary>
 /// Shows the invite panel once after death, no earlier than 12 minutes after its first start.
@@ -21,9 +22,9 @@ public class ShowInvitePanel : MonoBehaviour
     public void Start()
     {
         // The first launch stores now plus 12 minutes; later launches keep that stored time.
-        string timerString = PlayerPrefs.GetString("showInvitePanel", DateTime.Now.AddMinutes(12).ToString());
+        string timerString = PlayerPrefs.GetString("showInvitePanel", DateTime.Now.AddMinutes(12).ToString(CultureInfo.InvariantCulture));
         PlayerPrefs.SetString("showInvitePanel", timerString);
-        mShowTime = DateTime.Parse(timerString);
+        mShowTime = DateTime.Parse(timerString, CultureInfo.InvariantCulture);
     }
 
     // Update is called once per frame
@@ -59,7 +60,7 @@ public class ShowInvitePanel : MonoBehaviour
                 // Pushing the next showing a year ahead, in memory and in PlayerPrefs, keeps it
                 // from appearing again in practice.
                 mShowTime = DateTime.Now.AddYears(1);
-                PlayerPrefs.SetString("showInvitePanel", DateTime.Now.AddYears(1).ToString());
+                PlayerPrefs.SetString("showInvitePanel", DateTime.Now.AddYears(1).ToString(CultureInfo.InvariantCulture));
             }
         }
     }

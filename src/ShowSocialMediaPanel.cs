@@ -4,6 +4,7 @@ using UnityEngine.Analytics;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using SmartLocalization;
+using System.Globalization;
 
 /// <summary>
 /// Shows the social media panel after death once mWaitDuration days have passed, and hides the menu
@@ -35,9 +36,9 @@ public class ShowSocialMediaPanel : MonoBehaviour
     void Start()
     {
         // mWaitDuration is in days; the first start stores now plus that delay.
-        string timerString = PlayerPrefs.GetString("mNextSocialMediaPanelShow", DateTime.Now.AddDays(mWaitDuration).ToString());
+        string timerString = PlayerPrefs.GetString("mNextSocialMediaPanelShow", DateTime.Now.AddDays(mWaitDuration).ToString(CultureInfo.InvariantCulture));
         PlayerPrefs.SetString("mNextSocialMediaPanelShow", timerString);
-        mTime = DateTime.Parse(timerString);
+        mTime = DateTime.Parse(timerString, CultureInfo.InvariantCulture);
         // A stored 0 from DontShowAnymore turns the panel off, and the flag is only read here, so
         // that takes effect on the next start.
         mMayShowSocialMediaPanel = PlayerPrefs.GetInt("mMayShowSocialMediaPanel", 1) == 1 ? true : false;
@@ -58,9 +59,9 @@ public class ShowSocialMediaPanel : MonoBehaviour
                 CurrentOpenDialog.Instance.SetOpenDialog(
                        mSocialMediaPanel,
                        () => CloseSocialMediaPanelLogic());
-                // The coin panel's state is saved before hiding it so closing can restore it
-                // instead of always showing it.
-                mCoinPanelShown = mGetCoinsPanel.activeInHierarchy;
+                // The coin panel's own state (the menu above it may still be hidden) is saved
+                // before hiding it so closing can restore it instead of always showing it.
+                mCoinPanelShown = mGetCoinsPanel.activeSelf;
                 mGetCoinsPanel.SetActive(false);
                 mGachaponPanel.SetActive(false);
                 mFreeGiftPanel.SetActive(false);
@@ -86,7 +87,7 @@ public class ShowSocialMediaPanel : MonoBehaviour
     /// </summary>
     public void CloseSocialMediaPanelLogic()
     {
-        PlayerPrefs.SetString("mNextSocialMediaPanelShow", DateTime.Now.AddDays(mWaitDuration).ToString());
+        PlayerPrefs.SetString("mNextSocialMediaPanelShow", DateTime.Now.AddDays(mWaitDuration).ToString(CultureInfo.InvariantCulture));
         mTime = DateTime.Now.AddDays(mWaitDuration);
         mStandardPlayButton.SetActive(true);
         for (int i = 0; i < mBottomPanelStuff.Length; i++)
@@ -119,8 +120,13 @@ public class ShowSocialMediaPanel : MonoBehaviour
         catch (Exception)
         {
         }
+        // The Java references are released once the answer is known.
+        up.Dispose();
+        ca.Dispose();
+        packageManager.Dispose();
         if (launchIntent == null)
             return false;
+        launchIntent.Dispose();
         return true;
     }
 

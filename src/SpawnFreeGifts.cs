@@ -5,6 +5,7 @@ using UnityEngine.Advertisements;
 using Random = UnityEngine.Random;
 using UnityEngine.Analytics;
 using UnityEngine.Audio;
+using System.Globalization;
 /// <summary>
 /// Runs the free gift draw: one of the gifts is picked first, then the rest sink one by one until
 /// only the picked one stays and its coins are paid.
@@ -115,7 +116,7 @@ public class SpawnFreeGifts : MonoBehaviour
         mGoBackButton.SetActive(false);
         // The next gift time is stored at pick time, so leaving during the reveal still uses up
         // the gift.
-        PlayerPrefs.SetString("mNextFreeGift", System.DateTime.Now.AddSeconds(mTimeDiff).ToString());
+        PlayerPrefs.SetString("mNextFreeGift", System.DateTime.Now.AddSeconds(mTimeDiff).ToString(CultureInfo.InvariantCulture));
 
         if(PlayerPrefs.GetInt("ShowNotifications",1)==1)
         {

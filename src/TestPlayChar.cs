@@ -4,6 +4,7 @@ using SmartLocalization;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Offers a trial of a locked character on the main menu after death. A trial lasts mTestRounds
@@ -45,10 +46,10 @@ public class TestPlayChar : MonoBehaviour {
         mRoundsToTest = PlayerPrefs.GetInt("mRoundsToTest", mTestRounds);
 
         // On first launch the first offer is set five minutes ahead and saved, so later launches
-        // keep that time. It is written and parsed in the current culture's date format.
-        string time = PlayerPrefs.GetString("mNextTestPlay", DateTime.Now.AddMinutes(5).ToString());
+        // keep that time. It is written and parsed in the invariant culture's date format.
+        string time = PlayerPrefs.GetString("mNextTestPlay", DateTime.Now.AddMinutes(5).ToString(CultureInfo.InvariantCulture));
         PlayerPrefs.SetString("mNextTestPlay", time);
-        mTime = DateTime.Parse(time);
+        mTime = DateTime.Parse(time, CultureInfo.InvariantCulture);
         // Active once the saved time is less than a second away or already past.
         if((mTime - DateTime.Now).TotalSeconds <= 1.0d)
         {
@@ -98,7 +99,10 @@ public class TestPlayChar : MonoBehaviour {
                 // All rounds are used. EndTesting also schedules the next offer.
                 if (mRoundsToTest == 0 && FSM.Instance.CurrentState == GameState.Dead)
                 {
-                    mCoinPanelShown = mGetCoinsPanel.activeInHierarchy;
+                    // Nothing was hidden by this offer, so EndTesting keeps the panels as they are.
+                    mCoinPanelShown = mGetCoinsPanel && mGetCoinsPanel.activeInHierarchy;
+                    mGachaPonPanelShown = mGachaponPanel && mGachaponPanel.activeInHierarchy;
+                    mFreeGiftPanelShown = mFreeGiftPanel && mFreeGiftPanel.activeInHierarchy;
                     EndTesting();
                 }
                 else if (null != mTestChar && mTestChar.GetComponent<PlayerBehaviour>().mName != CharacterNames.Random)
@@ -142,7 +146,7 @@ public class TestPlayChar : MonoBehaviour {
                     // EndTesting is passed to CurrentOpenDialog along with the panel.
                     CurrentOpenDialog.Instance.SetOpenDialog(mTestPlayPanel, EndTesting);
 
-                    // The coin panel's visibility is recorded here and restored by EndTesting.
+                    // Each panel's visibility is recorded here and restored by EndTesting.
                     if(mGetCoinsPanel)
                     {
                         mCoinPanelShown = mGetCoinsPanel.activeInHierarchy;
@@ -218,7 +222,7 @@ public class TestPlayChar : MonoBehaviour {
             mTestCamera.SetActive(false);
         }
 
-        PlayerPrefs.SetString("mNextTestPlay", DateTime.Now.AddSeconds(mWaitDuration).ToString());
+        PlayerPrefs.SetString("mNextTestPlay", DateTime.Now.AddSeconds(mWaitDuration).ToString(CultureInfo.InvariantCulture));
         mTime = DateTime.Now.AddSeconds(mWaitDuration);
 
         mRoundsToTest = mTestRounds;
@@ -231,9 +235,13 @@ public class TestPlayChar : MonoBehaviour {
         {
             mBottomPanelStuff[i].SetActive(true);
         }
-        mGachaponPanel.SetActive(true);
-        mGetCoinsPanel.SetActive(mCoinPanelShown);
-        mFreeGiftPanel.SetActive(true);
+        // The optional panels go back to the visibility recorded when they were hidden.
+        if(mGachaponPanel)
+            mGachaponPanel.SetActive(mGachaPonPanelShown);
+        if(mGetCoinsPanel)
+            mGetCoinsPanel.SetActive(mCoinPanelShown);
+        if(mFreeGiftPanel)
+            mFreeGiftPanel.SetActive(mFreeGiftPanelShown);
         // The offered character stops being testable, and the selected one leaves testing mode.
         CharacterSelect.Instance.mCharactersAvailable[CharacterSelect.Instance.mTestCharIndex].GetComponent<PlayerBehaviour>().Testable = false;
         CharacterSelect.Instance.mCharactersAvailable[CharacterSelect.Instance.CharacterIndex].GetComponent<PlayerBehaviour>().MTesting = false;
