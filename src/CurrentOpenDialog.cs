@@ -32,8 +32,7 @@ public class CurrentOpenDialog : MonoBehaviour
 		/// </summary>
 		/// <returns><c>true</c>, if open dialog was closed, <c>false</c> otherwise.</returns>
 		public bool CloseOpenDialog() {
-			// Index -1 is reached after closing the dialog in slot 0, so this check stops an
-			// out-of-range read.
+			// Index -1 means no dialog is open, so this check stops an out-of-range read.
 			if(mCurrentElement >= 0) {
 				if (CloseOpenDialog(mOpenDialog[mCurrentElement])) {
 					return true;
@@ -51,8 +50,8 @@ public class CurrentOpenDialog : MonoBehaviour
 		public bool CloseOpenDialog(GameObject objToClose) {
 			// Closing only happens when a callback was registered; without one the dialog stays
 			// open and false is returned.
-			if(objToClose != null) {
-				// An unknown object maps to index 0, so slot 0 is examined instead.
+			// An unknown or already closed object closes nothing.
+			if(objToClose != null && FindIndexOfObj(objToClose) >= 0) {
 				mCurrentElement = FindIndexOfObj(objToClose);
 				if(mOpenDialog[mCurrentElement] != null) {
 					if(mClosingAction[mCurrentElement] != null) {
@@ -63,7 +62,8 @@ public class CurrentOpenDialog : MonoBehaviour
 						mOpenDialog[mCurrentElement].SetActive(false);
 						mOpenDialog[mCurrentElement] = null;
 						mClosingAction[mCurrentElement] = null;
-						mCurrentElement--;
+						// The highest slot still open becomes current, or -1 when none is.
+						mCurrentElement = System.Array.FindLastIndex(mOpenDialog, dialog => dialog != null);
 					} else {
 						return false;
 					}
@@ -74,7 +74,7 @@ public class CurrentOpenDialog : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Returns 0 rather than -1 when nothing matches.
+		/// Returns -1 when nothing matches.
 		/// </summary>
 		private int FindIndexOfObj(GameObject objToClose) {
 			for(int i = 0; i < mOpenDialog.Length; i++) {
@@ -82,7 +82,7 @@ public class CurrentOpenDialog : MonoBehaviour
 					return i;
 				}
 			}
-			return 0;
+			return -1;
 		}
 
 		/// <summary>

@@ -32,13 +32,19 @@ public class Revive : MonoBehaviour
 
             if (!Advertisement.IsReady("rewardedVideo"))
             {
-                // The prompt still shows, but Yes stays disabled when no rewarded video is ready.
+                // The prompt still shows, but Yes is disabled while no rewarded video is ready.
                 yesButton.interactable = false;
+            }
+            else
+            {
+                yesButton.interactable = true;
             }
         }
         else
         {
             FSM.Instance.TriggerEvent(FSMEvent.die);
+            // This death ends the run as Die does, so the next run can revive again.
+            alreadyRevived = false;
         }
     }
 

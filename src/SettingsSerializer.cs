@@ -42,6 +42,13 @@ public class SettingsSerializer : MonoBehaviour
 
 	}
 
+	void OnDestroy()
+	{
+		// Only unsubscribes while a LanguageManager exists.
+		if (LanguageManager.HasInstance)
+			LanguageManager.Instance.OnChangeLanguage -= Localize;
+	}
+
 	private void Localize(LanguageManager thisLanguage = null)
 	{
 		if (!mNotificationState1Active)
