@@ -19,11 +19,10 @@ public class FPSDisplay : MonoBehaviour
         dt += Time.deltaTime;
         if (dt > 1.0f / updateRate)
         {
-            // Average over the window. Subtracting the window length keeps any leftover time, so
-            // updates don't drift.
+            // Average over the frames counted since the last reading, then start a new window.
             fps = frameCount / dt;
             frameCount = 0;
-            dt -= 1.0f / updateRate;
+            dt = 0.0f;
         }
 
         mText.text = ((int)fps).ToString();

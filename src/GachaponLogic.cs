@@ -412,7 +412,7 @@ public class GachaponLogic : MonoBehaviour
             mAudioSrc.Play();
             // The spacing scales with the aspect ratio; for example, at 16:9 each step is 1.68 ×
             // 1.78 ≈ 2.99 units.
-            mCharInstances[i] = (GameObject)Instantiate(mChars.ElementAt(i), new Vector3(mSpawningPlace.position.x + 1.68f * ((float)Screen.width / (float)Screen.height) * spawnloc, mSpawningPlace.position.y, mSpawningPlace.position.y), Quaternion.Euler(new Vector3(0f, 90f, 0f)));
+            mCharInstances[i] = (GameObject)Instantiate(mChars.ElementAt(i), new Vector3(mSpawningPlace.position.x + 1.68f * ((float)Screen.width / (float)Screen.height) * spawnloc, mSpawningPlace.position.y, mSpawningPlace.position.z), Quaternion.Euler(new Vector3(0f, 90f, 0f)));
             // Gravity stays off until SinkChar drops this candidate.
             mCharInstances[i].GetComponent<Rigidbody>().useGravity = false;
             Color imageColor2 = mQuestionmarks[i].GetComponentInChildren<Image>().color;

@@ -161,12 +161,12 @@ public class JumpingScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The second assignment replaces the first, so only rotation stays frozen.
+	/// Freezes the depth position and the rotation again.
 	/// </summary>
 	public void Reset() {
 		mDied = false;
 		mRigidbody.constraints = RigidbodyConstraints.FreezePositionZ;
-		mRigidbody.constraints = RigidbodyConstraints.FreezeRotation;
+		mRigidbody.constraints |= RigidbodyConstraints.FreezeRotation;
 		mAllreadyNotMoving = false;
 		// A small upward push so the body is not left resting at zero velocity.
 		mRigidbody.velocity = mRigidbody.velocity + new Vector3(0,0.1f, 0);

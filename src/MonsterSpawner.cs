@@ -21,6 +21,8 @@ public class MonsterSpawner : MonoBehaviour {
 		if (CharacterSelect.Instance.mActiveMonsterInstance) 
 		{
 			Destroy (CharacterSelect.Instance.mActiveMonsterInstance);
+			// Destroyed at the end of the frame, so it must not be taken again below.
+			mPlayer = null;
 		}
 
 		if (CharacterSelect.Instance.mSelectedPrefab) 

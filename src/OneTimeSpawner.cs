@@ -20,17 +20,15 @@ public class OneTimeSpawner : MonoBehaviour {
 
 		if(_random == 0)
 		{
-			_element = PoolManager.Instance.Element1Pooler.GetPooledObject ();
+			_element = PoolManager.Instance.Element0Pooler.GetPooledObject ();
 		}
 		else if(_random == 1)
 		{
-			_element = PoolManager.Instance.Element2Pooler.GetPooledObject ();
+			_element = PoolManager.Instance.Element1Pooler.GetPooledObject ();
 		}
 		else if(_random == 2)
 		{
-			// Both 2 and 3 use Element3Pooler, so element 3 comes up twice as often (2 in 10) and
-			// no value selects an Element10 pool.
-			_element = PoolManager.Instance.Element3Pooler.GetPooledObject ();
+			_element = PoolManager.Instance.Element2Pooler.GetPooledObject ();
 		}
 		else if(_random == 3)
 		{
@@ -61,7 +59,9 @@ public class OneTimeSpawner : MonoBehaviour {
 			_element = PoolManager.Instance.Element9Pooler.GetPooledObject ();
 		}
 
-		// Throws if the chosen pool returns null because it has no free object.
+		// Nothing is placed when the chosen pool returns null because it has no free object.
+		if (_element == null)
+			return;
 		_element.transform.position = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
 		_element.transform.rotation = Quaternion.identity;
 

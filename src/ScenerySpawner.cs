@@ -40,71 +40,70 @@ public class ScenerySpawner : MonoBehaviour
         switch (scen)
         {
             case Scenery.normal:
-                // Range(0, 10) yields 0 through 9. Values 2 and 3 both pick Element3, so Element3
-                // comes up twice as often (20%) as each other element.
+                // Range(0, 10) yields 0 through 9, one value for each of the ten elements.
                 int eleNromal = UnityEngine.Random.Range(0, 10);
 
                 if (eleNromal == 0)
                 {
-                    // A pooler is expected to return null when empty; GetComponent would then be
-                    // called on null before the null check below.
-                    toSpawn = PoolManager.Instance.Element1Pooler.GetPooledObject();
+                    // A pooler returns null when empty; the material is then skipped and the null
+                    // check below returns.
+                    toSpawn = PoolManager.Instance.Element0Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
                 else if (eleNromal == 1)
                 {
-                    toSpawn = PoolManager.Instance.Element2Pooler.GetPooledObject();
+                    toSpawn = PoolManager.Instance.Element1Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
                 else if (eleNromal == 2)
                 {
-                    toSpawn = PoolManager.Instance.Element3Pooler.GetPooledObject();
+                    toSpawn = PoolManager.Instance.Element2Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
                 else if (eleNromal == 3)
                 {
                     toSpawn = PoolManager.Instance.Element3Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
                 else if (eleNromal == 4)
                 {
                     toSpawn = PoolManager.Instance.Element4Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
                 else if (eleNromal == 5)
                 {
                     toSpawn = PoolManager.Instance.Element5Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
                 else if (eleNromal == 6)
                 {
                     toSpawn = PoolManager.Instance.Element6Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
                 else if (eleNromal == 7)
                 {
                     toSpawn = PoolManager.Instance.Element7Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
                 else if (eleNromal == 8)
                 {
                     toSpawn = PoolManager.Instance.Element8Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
                 else if (eleNromal == 9)
                 {
                     toSpawn = PoolManager.Instance.Element9Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
                 break;
             // Football scenery spawns nothing; toSpawn stays null and the early return below
@@ -113,69 +112,68 @@ public class ScenerySpawner : MonoBehaviour
 
                 break;
             case Scenery.unicorn:
-                // Same table as normal, including double weight on Element3, tinted with the
-                // unicorn material.
+                // Same table as normal, tinted with the unicorn material.
                 int eleUnicorn = UnityEngine.Random.Range(0, 10);
 
                 if (eleUnicorn == 0)
                 {
-                    toSpawn = PoolManager.Instance.Element1Pooler.GetPooledObject();
+                    toSpawn = PoolManager.Instance.Element0Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleUnicorn == 1)
                 {
-                    toSpawn = PoolManager.Instance.Element2Pooler.GetPooledObject();
+                    toSpawn = PoolManager.Instance.Element1Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleUnicorn == 2)
                 {
-                    toSpawn = PoolManager.Instance.Element3Pooler.GetPooledObject();
+                    toSpawn = PoolManager.Instance.Element2Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleUnicorn == 3)
                 {
                     toSpawn = PoolManager.Instance.Element3Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleUnicorn == 4)
                 {
                     toSpawn = PoolManager.Instance.Element4Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleUnicorn == 5)
                 {
                     toSpawn = PoolManager.Instance.Element5Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleUnicorn == 6)
                 {
                     toSpawn = PoolManager.Instance.Element6Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleUnicorn == 7)
                 {
                     toSpawn = PoolManager.Instance.Element7Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleUnicorn == 8)
                 {
                     toSpawn = PoolManager.Instance.Element8Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleUnicorn == 9)
                 {
                     toSpawn = PoolManager.Instance.Element9Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 break;
             default:
@@ -184,63 +182,63 @@ public class ScenerySpawner : MonoBehaviour
 
                 if (eleDefault == 0)
                 {
-                    toSpawn = PoolManager.Instance.Element1Pooler.GetPooledObject();
+                    toSpawn = PoolManager.Instance.Element0Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleDefault == 1)
                 {
-                    toSpawn = PoolManager.Instance.Element2Pooler.GetPooledObject();
+                    toSpawn = PoolManager.Instance.Element1Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleDefault == 2)
                 {
-                    toSpawn = PoolManager.Instance.Element3Pooler.GetPooledObject();
+                    toSpawn = PoolManager.Instance.Element2Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleDefault == 3)
                 {
                     toSpawn = PoolManager.Instance.Element3Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleDefault == 4)
                 {
                     toSpawn = PoolManager.Instance.Element4Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleDefault == 5)
                 {
                     toSpawn = PoolManager.Instance.Element5Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleDefault == 6)
                 {
                     toSpawn = PoolManager.Instance.Element6Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleDefault == 7)
                 {
                     toSpawn = PoolManager.Instance.Element7Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleDefault == 8)
                 {
                     toSpawn = PoolManager.Instance.Element8Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 else if (eleDefault == 9)
                 {
                     toSpawn = PoolManager.Instance.Element9Pooler.GetPooledObject();
                     // Set the material
-                    toSpawn.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
+                    toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.unicorn);
                 }
                 break;
         }

@@ -131,6 +131,11 @@ public class Share : MonoBehaviour
 						// ReadPixels reads from RenderTexture.active, so the camera's target must
 						// be made active first.
 						RenderTexture.active = shareCam.mShareCamera.targetTexture;
+						// The screenshot of an earlier share is released before it is replaced.
+						if (mScreenShot)
+						{
+								Destroy(mScreenShot);
+						}
 						mScreenShot = new Texture2D(shareCam.mShareCamera.targetTexture.width, shareCam.mShareCamera.targetTexture.height);
 						mScreenShot.ReadPixels(new Rect(0, 0, shareCam.mShareCamera.targetTexture.width, shareCam.mShareCamera.targetTexture.height),0,0);
 						mScreenShot.Apply();

@@ -41,11 +41,16 @@ public class ShareCamera : MonoBehaviour
 
 		// Reads the first ShareCamera found, which may not be this one.
 		var shareCam = FindObjectOfType<ShareCamera>();
-		if (shareCam)
+		if (shareCam && CharacterSelect.Instance.mActiveMonsterInstance)
 		{			
 			var mp = CharacterSelect.Instance.mActiveMonsterInstance.GetComponent<PlayerBehaviour>();
 
 			RenderTexture.active = shareCam.mShareCamera.targetTexture;
+			// The screenshot of an earlier death is released before it is replaced.
+			if (mp.mDeathScreen)
+			{
+				Destroy(mp.mDeathScreen);
+			}
 			mp.mDeathScreen = new Texture2D(shareCam.mShareCamera.targetTexture.width, shareCam.mShareCamera.targetTexture.height);
 			mp.mDeathScreen.ReadPixels(new Rect(0, 0, shareCam.mShareCamera.targetTexture.width, shareCam.mShareCamera.targetTexture.height),0,0);
 			mp.mDeathScreen.Apply();

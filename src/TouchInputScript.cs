@@ -32,8 +32,9 @@ public class TouchInputScript : MonoBehaviour {
                             mRightPressed = true;
                             break;
 
-                        // A release frees whichever side is held, so a finger that crossed the
-                        // middle still sends a release.
+                        // A release or a cancelled touch frees whichever side is held, so a finger
+                        // that crossed the middle still sends a release.
+                        case TouchPhase.Canceled:
                         case TouchPhase.Ended:
                             if (mRightPressed)
                             {
@@ -57,6 +58,7 @@ public class TouchInputScript : MonoBehaviour {
                             mLeftPressed = true;
                             break;
 
+                        case TouchPhase.Canceled:
                         case TouchPhase.Ended:
                             if (mLeftPressed)
                             {
@@ -86,6 +88,7 @@ public class TouchInputScript : MonoBehaviour {
                             mRightPressed = true;
                             break;
 
+                        case TouchPhase.Canceled:
                         case TouchPhase.Ended:
                             if (mRightPressed)
                             {
@@ -109,6 +112,7 @@ public class TouchInputScript : MonoBehaviour {
                             mLeftPressed = true;
                             break;
 
+                        case TouchPhase.Canceled:
                         case TouchPhase.Ended:
                             if (mLeftPressed)
                             {

@@ -14,9 +14,10 @@ static public class VibrationAndFlashlightActivity
 public class Vibration
 {
 	/// <summary>
-	/// Read once from the activity's vibration field.
+	/// Read once from the activity's vibration field, on first use behind the Android checks.
 	/// </summary>
-	private static AndroidJavaObject vibration = VibrationAndFlashlightActivity.activityObj.Get<AndroidJavaObject>("vibration");
+	private static AndroidJavaObject mVibration;
+	private static AndroidJavaObject vibration { get { return mVibration ?? (mVibration = VibrationAndFlashlightActivity.activityObj.Get<AndroidJavaObject>("vibration")); } }
     public static bool mEnableVibration;
 
     /// <summary>

@@ -39,6 +39,9 @@ namespace UnityEngine
 			// setContext, and getLaunchIntentForPackage: no app is installed.
 			return default(T);
 		}
+
+		/// <summary>Releases the Java reference; nothing is held here.</summary>
+		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject

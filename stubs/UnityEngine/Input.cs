@@ -8,7 +8,7 @@ namespace UnityEngine
 		None = 0, Escape = 27, A = 97, D = 100
 	}
 
-	public enum TouchPhase { Began, Ended }
+	public enum TouchPhase { Began, Ended, Canceled }
 
 	public struct Touch
 	{
