@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi.Quests;
@@ -15,28 +16,38 @@ public class Jobs
 	[Fact]
 	public void J01_StartShowsSplashSignsInLoadsScene1AndKeepsTheLanguage()
 	{
-		InTempFolder(() =>
+		var culture = CultureInfo.CurrentCulture;
+		try
 		{
-			var g = new Game();
-			var lines = g.Start(withPrefsFile: true, throughSplash: false);
-			float bar = 0;
-			for (int i = 0; i < 300 && SceneManager.GetActiveScene().name == "Splash"; i++)
+			InTempFolder(() =>
 			{
-				bar = Obj("LoadingBar").GetComponent<Image>().fillAmount;
-				lines.AddRange(g.Run("wait 0.02"));
-			}
-			Assert.Equal(1f, bar);
-			Assert.Equal(new[] { "scene: Splash", "toast: Signed in to Google Play Games.", "scene: Scene1" },
-				lines.Where(l => l.StartsWith("scene:") || l.StartsWith("toast:")));
-			Assert.True(PlayGamesPlatform.Instance.IsAuthenticated());
-			Assert.Contains("TodaysQuestText: Today's quest", lines);
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // the device writes dates day first
+				var g = new Game();
+				var lines = g.Start(withPrefsFile: true, throughSplash: false);
+				float bar = 0;
+				for (int i = 0; i < 300 && SceneManager.GetActiveScene().name == "Splash"; i++)
+				{
+					bar = Obj("LoadingBar").GetComponent<Image>().fillAmount;
+					lines.AddRange(g.Run("wait 0.02"));
+				}
+				Assert.Equal(1f, bar);
+				Assert.Equal(new[] { "scene: Splash", "toast: Signed in to Google Play Games.", "scene: Scene1" },
+					lines.Where(l => l.StartsWith("scene:") || l.StartsWith("toast:")));
+				Assert.True(PlayGamesPlatform.Instance.IsAuthenticated());
+				Assert.Contains("TodaysQuestText: Today's quest", lines);
+				Assert.DoesNotContain(lines, l => l.StartsWith("error:"));
 
-			g.Run("click OptionsButton", "click LanguageButton");
-			g.Stop();
-			lines = new Game().Start(withPrefsFile: true);
-			Assert.Contains("toast: Bei Google Play Games angemeldet.", lines);
-			Assert.Contains("TodaysQuestText: Heutige Aufgabe", lines);
-		});
+				g.Run("click OptionsButton", "click LanguageButton");
+				g.Stop();
+				CultureInfo.CurrentCulture = new CultureInfo("en-US"); // the region changed between starts
+				lines = new Game().Start(withPrefsFile: true);
+				Assert.Contains("toast: Bei Google Play Games angemeldet.", lines);
+				Assert.Contains("TodaysQuestText: Heutige Aufgabe", lines);
+				Assert.StartsWith("00:09:5", lines.After("FreeGiftTimeText: "));
+				Assert.DoesNotContain(lines, l => l.StartsWith("error:"));
+			});
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]
@@ -108,11 +119,15 @@ public class Jobs
 		Assert.Contains("ReviveText: " + T("Text.Revive") + "?", lines);
 		Assert.Equal(GameState.Revivable, FSM.Instance.CurrentState);
 		float lastHop = CharacterSelect.Instance.mActiveMonsterInstance.GetComponent<JumpingScript>().mLastJumpPos;
+		var body = CharacterSelect.Instance.mActiveMonsterInstance.GetComponent<Rigidbody>();
+		body.velocity += Vector3.forward; // the hit pushed the loose body in depth
 		lines = g.Run("click ReviveYesButton");
 		Assert.Contains("ad: rewardedVideo", lines);
 		Assert.Equal(GameState.Playing, FSM.Instance.CurrentState);
 		Assert.Equal(4, CharacterSelect.Instance.mActiveMonsterInstance.transform.position.y, 0);
 		Assert.Equal(lastHop + 12, Revive.Instance.transform.position.x, 3);
+		g.Run("wait 0.5");
+		Assert.Equal(0f, body.transform.position.z);
 
 		lines = g.Run(Seq(Hops(2), "collide Water", "collide StartGround", "wait 2"));
 		Assert.DoesNotContain(lines, l => l.StartsWith("ReviveText"));
@@ -163,10 +178,12 @@ public class Jobs
 	{
 		var g = Begin();
 		Points.Instance.AddCoins(52);
-		var lines = g.Run("wait 0.1", "click GachaponButton", "click DiceButton", "wait 2");
+		var lines = g.Run("wait 0.1", "click GachaponButton");
 		Assert.Contains("scene: Gachapon", lines);
+		Obj("SpawningPlace").transform.position = new Vector3(0, 1, 3);
+		g.Run("click DiceButton", "wait 2");
 		Assert.Equal(0, Points.Instance.Coins);
-		Assert.Equal(5, UnityEngine.Object.FindObjectsOfType<PlayerBehaviour>().Length);
+		Assert.Equal(5, UnityEngine.Object.FindObjectsOfType<PlayerBehaviour>().Count(p => p.transform.position.z == 3));
 
 		lines = g.Run(Enumerable.Repeat("click DiceButton", 4).ToArray());
 		string name = lines.After("toast: ").Replace(T("Unlocked"), "");
@@ -256,6 +273,7 @@ public class Jobs
 	public void J10_SettingsVolumesTogglesNotificationsTutorialsLanguagePanelsAndSpeed()
 	{
 		var g = Begin();
+		var first = UnityEngine.Object.FindObjectOfType<SettingsSerializer>();
 		g.Run("click OptionsButton", "slide SoundSlider -80", "click MusicToggle", "wait 0.1");
 		Build.Mixer.GetFloat("SFXVolume", out float sfx);
 		Build.Mixer.GetFloat("MusicVolume", out float music);
@@ -285,6 +303,9 @@ public class Jobs
 		Assert.Contains("SpeedValueText: 2", lines);
 		Assert.Equal(2f, SpeedScript.Instance.mSpeedFactor);
 		Assert.Contains("scene: Scene1", g.Run("down Escape", "up Escape", "wait 0.1"));
+		lines = g.Run("click OptionsButton", "click LanguageButton"); // the first Scene1's options are gone
+		Assert.Contains("NotificationText: " + T("OFF"), lines);
+		Assert.Equal("AUS", first.mNotificationText.text);
 	}
 
 	[Fact]

@@ -63,6 +63,8 @@ public class Rules
 		var credits = Open("credits", true);
 		Assert.True(dialogs.CloseOpenDialog());
 		Assert.False(credits.activeSelf);
+		Assert.False(dialogs.CloseOpenDialog(credits)); // already closed: the dialog in slot 0 stays
+		Assert.True(options.activeSelf);
 		var sticky = Open("sticky", false); // takes the freed slot
 		Assert.False(dialogs.CloseOpenDialog());
 		Assert.True(sticky.activeSelf);
@@ -258,6 +260,7 @@ public class Rules
 		Assert.Contains("open url: https://www.instagram.com/examplegame/", lines);
 		Assert.Null(Obj("SocialMediaPanel"));
 		Assert.NotNull(Obj("PlayButton"));
+		Assert.NotNull(Obj("GetCoinsButton"));
 		Assert.InRange((DateTime.Parse(PlayerPrefs.GetString("mNextSocialMediaPanelShow")) - DateTime.Now).TotalDays, 2.9, 3);
 
 		g = Begin(() => { PlayerPrefs.SetString("mNextSocialMediaPanelShow", Past); PlayerPrefs.SetInt("mMayShowSocialMediaPanel", 0); });
@@ -338,11 +341,15 @@ public class Rules
 		}
 
 		Advertisement.TestReady = false;
-		var lines = g.Run(Seq(Hops(1), "collide Water", "click ReviveYesButton", "click ReviveNoButton"));
+		var lines = g.Run(Seq(Hops(1), "collide Water", "click ReviveYesButton"));
 		Assert.Contains("ReviveYesButton is not interactable", lines);
+		Advertisement.TestReady = true; // ready by the next death of this round
+		lines = g.Run(Seq("click PauseButton", "click PlayButton", Hops(1), "collide Water", "click ReviveYesButton"));
+		Assert.Contains("ad: rewardedVideo", lines);
+		Assert.Equal(GameState.Playing, FSM.Instance.CurrentState);
+		g.Run(Seq(Hops(1), "collide Water")); // the round's revive is used
 		Assert.Equal(GameState.Dead, FSM.Instance.CurrentState);
 
-		Advertisement.TestReady = true;
 		g.Run("collide StartGround", "wait 2", "click EndscreenCloseButton", "click PlayButton", "wait 0.1");
 		foreach (var answer in new[] { ShowResult.Skipped, ShowResult.Failed })
 		{
