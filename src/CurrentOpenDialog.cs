@@ -51,8 +51,9 @@ public class CurrentOpenDialog : MonoBehaviour
 			// Closing only happens when a callback was registered; without one the dialog stays
 			// open and false is returned.
 			// An unknown or already closed object closes nothing.
-			if(objToClose != null && FindIndexOfObj(objToClose) >= 0) {
-				mCurrentElement = FindIndexOfObj(objToClose);
+			int index = objToClose != null ? FindIndexOfObj(objToClose) : -1;
+			if(index >= 0) {
+				mCurrentElement = index;
 				if(mOpenDialog[mCurrentElement] != null) {
 					if(mClosingAction[mCurrentElement] != null) {
 						// The callback runs before the panel is hidden and the slot cleared, so it
