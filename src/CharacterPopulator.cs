@@ -39,13 +39,13 @@ public class CharacterPopulator : MonoBehaviour {
 			}
 			else
 			{
-				string name = player.mName.ToString();
+				string displayName = player.mName.ToString();
 				string key;
-				if (ConstantStrings.NameDict.TryGetValue(name, out key))
+				if (ConstantStrings.NameDict.TryGetValue(displayName, out key))
 				{
-					name = LanguageManager.Instance.GetTextValue(key);
+					displayName = LanguageManager.Instance.GetTextValue(key);
 				}
-				mEntries[i].text = name + " (" + LanguageManager.Instance.GetTextValue(player.mUnlocked ? "Shop.Owned" : "Shop.Locked") + ")";
+				mEntries[i].text = displayName + " (" + LanguageManager.Instance.GetTextValue(player.mUnlocked ? "Shop.Owned" : "Shop.Locked") + ")";
 			}
 		}
 	}

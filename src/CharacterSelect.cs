@@ -51,14 +51,14 @@ public class CharacterSelect : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Up to amount distinct non-random characters, none of them named name, in random order.
+	/// Up to amount distinct non-random characters, none of them named excludedName, in random order.
 	/// </summary>
-	public List<GameObject> GetRandomCharacters(int amount, string name)
+	public List<GameObject> GetRandomCharacters(int amount, string excludedName)
 	{
 		List<GameObject> chars = new List<GameObject>();
 		for (int i = 0; i < mCharactersAvailable.Length; i++)
 		{
-			if (!Player(i).mRandom && Player(i).mName.ToString() != name)
+			if (!Player(i).mRandom && Player(i).mName.ToString() != excludedName)
 			{
 				chars.Add(mCharactersAvailable[i]);
 			}
@@ -80,15 +80,15 @@ public class CharacterSelect : MonoBehaviour {
 				total += Player(i).mUnlockProbability;
 			}
 		}
-		float r = Random.Range(0f, total);
+		float roll = Random.Range(0f, total);
 		int picked = -1;
 		for (int i = 0; i < mCharactersAvailable.Length; i++)
 		{
 			if (Player(i).mUnlockable)
 			{
 				picked = i;
-				r -= Player(i).mUnlockProbability;
-				if (r < 0)
+				roll -= Player(i).mUnlockProbability;
+				if (roll < 0)
 				{
 					break;
 				}

@@ -12,12 +12,12 @@ public class CustomSplashscreen : MonoBehaviour
 		public Image mImg;
 		public Sprite mLogo;
 
-		float mTime;
-		bool mSet;
+		float mStartTime;
+		bool mLogoShown;
 
 		IEnumerator Start() {
 				PlayerPrefs.SetInt("mTimeMultiplier", 1);
-				mTime = Time.time;
+				mStartTime = Time.time;
 
 				// On first start, use the system language if supported and store its code. Later
 				// starts reuse the stored code, falling back to "en".
@@ -46,10 +46,10 @@ public class CustomSplashscreen : MonoBehaviour
 		}
 
 		public void Update() {
-				if(!mSet) {
-						// Runs once after mDuration seconds; mSet blocks repeats on later frames.
-						if (mTime + mDuration < Time.time) {
-								mSet = true;
+				if(!mLogoShown) {
+						// Runs once after mDuration seconds; mLogoShown blocks repeats on later frames.
+						if (mStartTime + mDuration < Time.time) {
+								mLogoShown = true;
 								Camera.main.backgroundColor = Color.black;
 								mImg.sprite = mLogo;
 								FindObjectOfType<InitGooglePlay>().LogIn();

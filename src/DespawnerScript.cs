@@ -85,10 +85,10 @@ public class DespawnerScript : MonoBehaviour
 				// Winter scenery uses the first effect; all other scenery uses the second, with
 				// the first effect's rotation in both cases.
 				if(collision.gameObject.GetComponent<PlayerBehaviour>().mScenery == Scenery.winter) {
-					GameObject particles = Instantiate(mParticleEffect, transform.position, mParticleEffect.transform.rotation) as GameObject;
+					GameObject particles = Instantiate(mParticleEffect, transform.position, mParticleEffect.transform.rotation);
 					Destroy(particles, 4);
 				} else {
-					GameObject particles = Instantiate(mParticleEffect2, transform.position, mParticleEffect.transform.rotation) as GameObject;
+					GameObject particles = Instantiate(mParticleEffect2, transform.position, mParticleEffect.transform.rotation);
 					Destroy(particles, 4);
 				}
 			}

@@ -37,8 +37,7 @@ public class EndscreenScript : MonoBehaviour
 								AdMobScript.Instance.ShowInterstitialWrapper();
 								PlayerPrefs.SetInt("ShowInterstitialCount", 1);
 						} else {
-								var temp = PlayerPrefs.GetInt("ShowInterstitialCount") + 1;
-								PlayerPrefs.SetInt("ShowInterstitialCount", temp);
+								PlayerPrefs.SetInt("ShowInterstitialCount", PlayerPrefs.GetInt("ShowInterstitialCount") + 1);
 						}
 				} else {
 						PlayerPrefs.SetInt("ShowInterstitialCount", 1);

@@ -116,9 +116,9 @@ public class GachaponLogic : MonoBehaviour
         // The dice starts on four; Update steps it to three, two and one as mCharsLeft falls to 4,
         // 3 and 2.
         mDiceButton.GetComponent<Image>().sprite = mFourBlack;
-        SpriteState tempSprite = mDiceButton.spriteState;
-        tempSprite.pressedSprite = mFourWhite;
-        mDiceButton.spriteState = tempSprite;
+        SpriteState diceState = mDiceButton.spriteState;
+        diceState.pressedSprite = mFourWhite;
+        mDiceButton.spriteState = diceState;
    
         // Buttons stay disabled until this coroutine finishes, so SinkChar cannot run against a
         // half-filled mCharInstances.
@@ -154,23 +154,23 @@ public class GachaponLogic : MonoBehaviour
         {
             case 4:
                 mDiceButton.GetComponent<Image>().sprite = mThreeBlack;
-                SpriteState tempSprite1 = mDiceButton.spriteState;
-                tempSprite1.pressedSprite = mThreeWhite;
-                mDiceButton.spriteState = tempSprite1;
+                SpriteState threeState = mDiceButton.spriteState;
+                threeState.pressedSprite = mThreeWhite;
+                mDiceButton.spriteState = threeState;
                 break;
 
             case 3:
                 mDiceButton.GetComponent<Image>().sprite = mTwoBlack;
-                SpriteState tempSprite2 = mDiceButton.spriteState;
-                tempSprite2.pressedSprite = mTwoWhite;
-                mDiceButton.spriteState = tempSprite2;
+                SpriteState twoState = mDiceButton.spriteState;
+                twoState.pressedSprite = mTwoWhite;
+                mDiceButton.spriteState = twoState;
                 break;
 
             case 2:
                 mDiceButton.GetComponent<Image>().sprite = mOneBlack;
-                SpriteState tempSprite3 = mDiceButton.spriteState;
-                tempSprite3.pressedSprite = mOneWhite;
-                mDiceButton.spriteState = tempSprite3;
+                SpriteState oneState = mDiceButton.spriteState;
+                oneState.pressedSprite = mOneWhite;
+                mDiceButton.spriteState = oneState;
                 break;
 
 
@@ -203,8 +203,8 @@ public class GachaponLogic : MonoBehaviour
             mCharInstances[index].GetComponent<JumpingScript>().enabled = false;
             mCharInstances[index].GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
             mCharInstances[index].GetComponent<Rigidbody>().useGravity = true;
-            int randomDropSound = UnityEngine.Random.Range(0, mDropSounds.Length);
-            mAudioSrc.clip = mDropSounds[randomDropSound];
+            int dropSoundIndex = UnityEngine.Random.Range(0, mDropSounds.Length);
+            mAudioSrc.clip = mDropSounds[dropSoundIndex];
             mAudioSrc.Play();
             mCharsLeft--;
             // The last candidate standing is always the picked one, because its slot was flagged
@@ -224,8 +224,8 @@ public class GachaponLogic : MonoBehaviour
                 }
                 // Particles spawn 3.5 units above the winner and are parented to it so they follow
                 // its movement.
-                GameObject temp = (GameObject)Instantiate(mParticleEffect, mCharInstances[mPickedIndex].transform.position + new Vector3(0f, 3.5f, 0f), mParticleEffect.transform.rotation);              
-                temp.transform.parent = mPickedInstance.transform;
+                GameObject particles = Instantiate(mParticleEffect, mCharInstances[mPickedIndex].transform.position + new Vector3(0f, 3.5f, 0f), mParticleEffect.transform.rotation);              
+                particles.transform.parent = mPickedInstance.transform;
                 mMayMove = true;
                 mPlayButton.SetActive(true);
                 string charName;
@@ -258,18 +258,18 @@ public class GachaponLogic : MonoBehaviour
                         mRestartbutton.GetComponent<Button>().interactable = false;
                     }
                 }
-                // Despite its name, this counts unlocked characters. Once 25 or more are unlocked,
+                // This counts unlocked characters. Once 25 or more are unlocked,
                 // the hidden QuestionMark character is granted as a bonus.
-                int lockedCounter = 0;
+                int unlockedCount = 0;
                 for (int i = 0; i < CharacterSelect.Instance.mCharactersAvailable.Length; i++)
                 {
                     if (CharacterSelect.Instance.mCharactersAvailable[i].GetComponent<PlayerBehaviour>().mUnlocked)
                     {
-                        lockedCounter++;
+                        unlockedCount++;
                     }
                 }
 
-                if (lockedCounter >= 25)
+                if (unlockedCount >= 25)
                 {
                     for (int i = 0; i < CharacterSelect.Instance.mCharactersAvailable.Length; i++)
                     {
@@ -280,11 +280,11 @@ public class GachaponLogic : MonoBehaviour
                             if (!CharacterSelect.Instance.mCharactersAvailable[i].GetComponent<PlayerBehaviour>().mUnlocked)
                             {
                                 CharacterSelect.Instance.mCharactersAvailable[i].GetComponent<PlayerBehaviour>().mUnlocked = true;
-                                string charName2 = string.Empty;
-                                if (!ConstantStrings.NameDict.TryGetValue(CharacterSelect.Instance.mCharactersAvailable[i].GetComponent<PlayerBehaviour>().mName.ToString(), out charName2))
-                                    charName2 = CharacterSelect.Instance.mCharactersAvailable[i].GetComponent<PlayerBehaviour>().mName.ToString();
+                                string questionMarkName = string.Empty;
+                                if (!ConstantStrings.NameDict.TryGetValue(CharacterSelect.Instance.mCharactersAvailable[i].GetComponent<PlayerBehaviour>().mName.ToString(), out questionMarkName))
+                                    questionMarkName = CharacterSelect.Instance.mCharactersAvailable[i].GetComponent<PlayerBehaviour>().mName.ToString();
                                 else
-                                    charName2 = LanguageManager.Instance.GetTextValue(charName2);
+                                    questionMarkName = LanguageManager.Instance.GetTextValue(questionMarkName);
                                
                                 // Saved under the key "<name>Unlocked" with the value 1 or 0.
                                 PlayerPrefs.SetInt(CharacterSelect.Instance.mCharactersAvailable[i].GetComponent<PlayerBehaviour>().mName + "Unlocked", CharacterSelect.Instance.mCharactersAvailable[i].GetComponent<PlayerBehaviour>().mUnlocked ? 1 : 0);
@@ -293,28 +293,28 @@ public class GachaponLogic : MonoBehaviour
                                 GameObject placeHolder = GameObject.FindGameObjectWithTag("TestPlayerSpawnPlaceEmpty");
                                 // Spins in place at the tagged spawn point, with position frozen
                                 // so physics cannot move it.
-                                GameObject unlockedChar = (GameObject)Instantiate(CharacterSelect.Instance.mCharactersAvailable[i], placeHolder.transform.position, placeHolder.transform.rotation);
+                                GameObject unlockedChar = Instantiate(CharacterSelect.Instance.mCharactersAvailable[i], placeHolder.transform.position, placeHolder.transform.rotation);
                                 unlockedChar.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ;
                                 unlockedChar.AddComponent<SpinningScript>().mYDiff = 1f;
                                 unlockedChar.GetComponent<SpinningScript>().mSpinAlways = true;
                                 // FindObjectsOfTypeAll also returns inactive objects, which is
                                 // needed because the panel is hidden until now.
-                                UnityEngine.Object[] trs = Resources.FindObjectsOfTypeAll(typeof(Transform));
-                                foreach (UnityEngine.Object tr in trs)
+                                UnityEngine.Object[] allTransforms = Resources.FindObjectsOfTypeAll(typeof(Transform));
+                                foreach (UnityEngine.Object candidate in allTransforms)
                                 {
-                                    if (tr.name.Equals("UnlockedCharacterPanel"))
+                                    if (candidate.name.Equals("UnlockedCharacterPanel"))
                                     {
-                                        mUnlockedCharacterPanel = ((Transform)tr).gameObject;
+                                        mUnlockedCharacterPanel = ((Transform)candidate).gameObject;
                                         mUnlockedCharacterPanel.SetActive(true);
                                         // Registers the panel so the back key closes it before
                                         // navigating away (see GoBack).
                                         CurrentOpenDialog.Instance.SetOpenDialog(mUnlockedCharacterPanel, () => mUnlockedCharacterPanel.SetActive(false));
-                                        string charName3 = string.Empty;
-                                        if (!ConstantStrings.NameDict.TryGetValue(CharacterSelect.Instance.mCharactersAvailable[i].GetComponent<PlayerBehaviour>().mName.ToString(), out charName3))
-                                            charName3 = CharacterSelect.Instance.mCharactersAvailable[i].GetComponent<PlayerBehaviour>().mName.ToString();
+                                        string panelCharName = string.Empty;
+                                        if (!ConstantStrings.NameDict.TryGetValue(CharacterSelect.Instance.mCharactersAvailable[i].GetComponent<PlayerBehaviour>().mName.ToString(), out panelCharName))
+                                            panelCharName = CharacterSelect.Instance.mCharactersAvailable[i].GetComponent<PlayerBehaviour>().mName.ToString();
                                         else
-                                            charName3 = LanguageManager.Instance.GetTextValue(charName3);
-                                        ((Transform)tr).gameObject.GetComponentInChildren<Text>().text = LanguageManager.Instance.GetTextValue("YouUnlocked") + charName3 + " !";
+                                            panelCharName = LanguageManager.Instance.GetTextValue(panelCharName);
+                                        ((Transform)candidate).gameObject.GetComponentInChildren<Text>().text = LanguageManager.Instance.GetTextValue("YouUnlocked") + panelCharName + " !";
                                     }
                                 }
                                 CharacterSelect.Instance.mUnlockedCharIndex = i;
@@ -333,9 +333,7 @@ public class GachaponLogic : MonoBehaviour
                     }
                 }
 
-                var eventName2 = "NumberOfUnlockedChars";
-
-                Analytics.CustomEvent(eventName2, new Dictionary<string, object>
+                Analytics.CustomEvent("NumberOfUnlockedChars", new Dictionary<string, object>
                 {
                     { "Number", totalUnlocked },
                 });
@@ -373,38 +371,38 @@ public class GachaponLogic : MonoBehaviour
         // Alpha is scaled by 0.8 here and by 1.25 at the end, and 0.8 × 1.25 = 1 restores the
         // original value.
         mUnlockCharButton.GetComponent<Button>().interactable = false;
-        mDiceButton.GetComponent<Button>().interactable = false;
-        Color tempColor = mDiceButton.GetComponent<Image>().color;
-        mDiceButton.GetComponent<Image>().color = new Color(tempColor.r, tempColor.g, tempColor.b, tempColor.a * 0.8f);
+        mDiceButton.interactable = false;
+        Color diceColor = mDiceButton.GetComponent<Image>().color;
+        mDiceButton.GetComponent<Image>().color = new Color(diceColor.r, diceColor.g, diceColor.b, diceColor.a * 0.8f);
 
         mCharInstances = new GameObject[mChars.Count];
         // Shuffling randomises which slot holds the winner; mPickedIndex is found after spawning
         // for that reason.
         mChars.Shuffle();
-        int spawnloc = 0;
+        int spawnOffset = 0;
         for (int i = 0; i < mChars.Count; i++)
         {
             // Slots 0 to 4 map to offsets -2 to 2 around the spawn point. A sixth or later slot
             // would reuse offset 2.
             if (i == 0)
             {
-                spawnloc = -2;
+                spawnOffset = -2;
             }
             else if (i == 1)
             {
-                spawnloc = -1;
+                spawnOffset = -1;
             }
             else if (i == 2)
             {
-                spawnloc = 0;
+                spawnOffset = 0;
             }
             else if (i == 3)
             {
-                spawnloc = 1;
+                spawnOffset = 1;
             }
             else if (i == 4)
             {
-                spawnloc = 2;
+                spawnOffset = 2;
             }
 
             yield return new WaitForSeconds(mRevealWaitForSeconds);
@@ -412,11 +410,11 @@ public class GachaponLogic : MonoBehaviour
             mAudioSrc.Play();
             // The spacing scales with the aspect ratio; for example, at 16:9 each step is 1.68 ×
             // 1.78 ≈ 2.99 units.
-            mCharInstances[i] = (GameObject)Instantiate(mChars.ElementAt(i), new Vector3(mSpawningPlace.position.x + 1.68f * ((float)Screen.width / (float)Screen.height) * spawnloc, mSpawningPlace.position.y, mSpawningPlace.position.z), Quaternion.Euler(new Vector3(0f, 90f, 0f)));
+            mCharInstances[i] = Instantiate(mChars.ElementAt(i), new Vector3(mSpawningPlace.position.x + 1.68f * ((float)Screen.width / Screen.height) * spawnOffset, mSpawningPlace.position.y, mSpawningPlace.position.z), Quaternion.Euler(new Vector3(0f, 90f, 0f)));
             // Gravity stays off until SinkChar drops this candidate.
             mCharInstances[i].GetComponent<Rigidbody>().useGravity = false;
-            Color imageColor2 = mQuestionmarks[i].GetComponentInChildren<Image>().color;
-            mQuestionmarks[i].GetComponentInChildren<Image>().color = new Color(imageColor2.r, imageColor2.g, imageColor2.b, 0f);
+            Color questionmarkColor = mQuestionmarks[i].GetComponentInChildren<Image>().color;
+            mQuestionmarks[i].GetComponentInChildren<Image>().color = new Color(questionmarkColor.r, questionmarkColor.g, questionmarkColor.b, 0f);
             Instantiate(mQuestionmarkParticle, mCharInstances[i].transform.position + new Vector3(0, 1f, -0.5f), Quaternion.identity);
           
        
@@ -448,7 +446,7 @@ public class GachaponLogic : MonoBehaviour
             }            
         }
         mUnlockCharButton.GetComponent<Button>().interactable = true;
-        mDiceButton.GetComponent<Button>().interactable = true;
+        mDiceButton.interactable = true;
         Color currentColor = mDiceButton.GetComponent<Image>().color;
         mDiceButton.GetComponent<Image>().color = new Color(currentColor.r, currentColor.g, currentColor.b, currentColor.a * 1.25f);
     }

@@ -46,17 +46,17 @@ public class GetCoins : MonoBehaviour
                 }
                 // The particle prefab's own position is offset by the camera's x, so the effect
                 // follows a scrolled camera. It is destroyed after 10 seconds.
-                var coinsHits = Instantiate(mCoinParticles.m12Particle, new Vector3(Camera.main.transform.position.x, 0, 0) + mCoinParticles.m12Particle.transform.position, mCoinParticles.m12Particle.transform.rotation);
-                Destroy(coinsHits, 10f);
+                var coinEffect = Instantiate(mCoinParticles.m12Particle, new Vector3(Camera.main.transform.position.x, 0, 0) + mCoinParticles.m12Particle.transform.position, mCoinParticles.m12Particle.transform.rotation);
+                Destroy(coinEffect, 10f);
               
                 // Hides the video offer buttons after a reward.
                 if (mVideo)
                 {
-                    mVideo.gameObject.SetActive(false);
+                    mVideo.SetActive(false);
                 }
                 if(mVideo2)
                 {
-                    mVideo2.gameObject.SetActive(false);
+                    mVideo2.SetActive(false);
                 }
                 break;
             case ShowResult.Skipped:

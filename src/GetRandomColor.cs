@@ -10,17 +10,17 @@ public class GetRandomColor : MonoBehaviour
     void Start()
     {
         // Fixed saturation of 0.18 and brightness from 0.76 to 1 give any hue as a light pastel.
-        Color mColor = Random.ColorHSV(0f, 1f, 0.18f, 0.18f, 0.76f, 1f);
-        Camera.main.backgroundColor= mColor;
+        Color color = Random.ColorHSV(0f, 1f, 0.18f, 0.18f, 0.76f, 1f);
+        Camera.main.backgroundColor= color;
         if (mScreenshotCam)
         {
             // The screenshot camera uses the same colour, so captures match the screen.
-            mScreenshotCam.backgroundColor = mColor;
+            mScreenshotCam.backgroundColor = color;
         }
        
         if (mImage != null)
         {
-            mImage.color = mColor;
+            mImage.color = color;
            
         }
 

@@ -21,18 +21,17 @@ public class GoToScript : MonoBehaviour {
 	
     public void Restart()
     {
-        var Images = FindObjectsOfType<Image>();
-        for (int i = 0; i < Images.Length; i++)
+        var images = FindObjectsOfType<Image>();
+        for (int i = 0; i < images.Length; i++)
         {
-            if(Images[i].name.Equals("Logo"))
+            if(images[i].name.Equals("Logo"))
             {
-              Images[i].gameObject.GetComponent<Image>().enabled = true;  
+              images[i].enabled = true;  
             }
         }
         AnalyticsManager.Instance.mRoundPlayTime = Time.time - AnalyticsManager.Instance.mRoundPlayTimeStart;
         AnalyticsManager.Instance.mKilledBy = "RestartButton";
-        int hops = AnalyticsManager.Instance.mRoundHops;
-        AnalyticsManager.Instance.AddHops(hops);
+        AnalyticsManager.Instance.AddHops(AnalyticsManager.Instance.mRoundHops);
         AnalyticsManager.Instance.mRoundHops = 0;
         AnalyticsManager.Instance.mRoundCoins = 0;
         
@@ -85,7 +84,7 @@ public class GoToScript : MonoBehaviour {
             {
                 if (mLogo)
                 {
-                    mLogo.gameObject.GetComponent<Image>().enabled = true;
+                    mLogo.enabled = true;
                 }
 
 
@@ -100,7 +99,7 @@ public class GoToScript : MonoBehaviour {
  
         if (mLogo)
         {
-            mLogo.gameObject.GetComponent<Image>().enabled = true;
+            mLogo.enabled = true;
         }
 
         SceneState.Instance.PreviousScene = "Shop";
@@ -113,7 +112,7 @@ public class GoToScript : MonoBehaviour {
        
         if (mLogo)
         {
-            mLogo.gameObject.GetComponent<Image>().enabled = true;
+            mLogo.enabled = true;
         }
 
 

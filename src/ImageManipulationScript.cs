@@ -21,6 +21,6 @@ public class ImageManipulationScript : MonoBehaviour {
     private void Update()
     {
         // Scale is mDeltaScale times mMultiplier on both axes; 0.5 and 2 give a scale of 1.
-        this.gameObject.GetComponent<RectTransform>().localScale = new Vector2(mDeltaScale * mMultiplier, (mDeltaScale * mMultiplier));
+        this.GetComponent<RectTransform>().localScale = new Vector2(mDeltaScale * mMultiplier, (mDeltaScale * mMultiplier));
     }
 }
