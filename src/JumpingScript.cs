@@ -48,7 +48,7 @@ public class JumpingScript : MonoBehaviour {
 	public Transform mMixingPlace2;
 	public Vector3 mVelocityOnPause;
 	public Dieing mDieingBehaviour;
-	private bool mAllreadyNotMoving;
+	private bool mAlreadyNotMoving;
 
 
 	public float mLastJumpPos;
@@ -167,7 +167,7 @@ public class JumpingScript : MonoBehaviour {
 		mDied = false;
 		mRigidbody.constraints = RigidbodyConstraints.FreezePositionZ;
 		mRigidbody.constraints |= RigidbodyConstraints.FreezeRotation;
-		mAllreadyNotMoving = false;
+		mAlreadyNotMoving = false;
 		// A small upward push so the body is not left resting at zero velocity.
 		mRigidbody.velocity = mRigidbody.velocity + new Vector3(0,0.1f, 0);
 	}
@@ -199,9 +199,9 @@ public class JumpingScript : MonoBehaviour {
 				mAfterStart = false;
 			}
 
-			Scene buyScene = SceneManager.GetActiveScene();
+			Scene activeScene = SceneManager.GetActiveScene();
 			// Animations are kept running in the Shop and Gachapon scenes.
-			if (!buyScene.name.Equals("Shop") &&
+			if (!activeScene.name.Equals("Shop") &&
 				!SceneManager.GetActiveScene().name.Equals("Gachapon")
 			) {
 				mAnimation.Stop ();
@@ -218,11 +218,9 @@ public class JumpingScript : MonoBehaviour {
 			// The fly-away tilt starts one second after death and only if the body is still near
 			// upright.
 			if(mDieingTime + 1 < Time.time) {
-				Quaternion rotation = transform.rotation;
-				Vector3 angles = rotation.eulerAngles;
+				Vector3 angles = transform.rotation.eulerAngles;
 				if (angles.z < 2) {
-					Quaternion target = Quaternion.Euler (new Vector3 (0, 0, -75));
-					transform.rotation = target;
+					transform.rotation = Quaternion.Euler (new Vector3 (0, 0, -75));
 				}
 			}
 
@@ -314,14 +312,14 @@ public class JumpingScript : MonoBehaviour {
 
 			// Forward force grows linearly with speed and height with its square root: step 2 at
 			// factor 4 gives x 800 and y twice mJumpHeight.
-			Vector3 jump = new Vector3 (
+			Vector3 jumpForce = new Vector3 (
 				              mJumpStepSize * 100 * SpeedScript.Instance.mSpeedFactor,
 				              mJumpHeight * Mathf.Sqrt (SpeedScript.Instance.mSpeedFactor),
 				              0);
 			// Velocity is cleared first so each jump has the same impulse regardless of the
 			// previous motion.
 			mRigidbody.velocity = Vector3.zero;
-			mRigidbody.AddForce (jump, ForceMode.Impulse);
+			mRigidbody.AddForce (jumpForce, ForceMode.Impulse);
 			mLastJumpTime = Time.time;
 			mLastJumpPos = transform.position.x;
 
@@ -329,12 +327,12 @@ public class JumpingScript : MonoBehaviour {
 
 			for (int i = 0; i < mParticleEffect.Length; i++) {
 				if (mParticleEffect [i]) {
-					GameObject a = Instantiate (
+					GameObject effect = Instantiate (
 						               mParticleEffect [i],
 						               transform.position + mParticleEmitPosition, 
 						               mParticleEffect [i].transform.rotation);
 					// Effect copies are removed after four seconds.
-					Destroy (a, 4f);
+					Destroy (effect, 4f);
 				}
 			}
 
@@ -372,17 +370,17 @@ public class JumpingScript : MonoBehaviour {
 		if (FSM.Instance.CurrentState == GameState.Playing) {
 			if (collision.gameObject.tag.Equals ("Ground")) {
 
-				bool jump = true;
+				bool canJump = true;
 				foreach (ContactPoint contact in collision.contacts) {	
 					// A contact normal pointing back against the run direction means a wall hit,
 					// which blocks the jump unless there are exactly two contacts.
 					if (contact.normal.x <= -0.1f) {
-						jump = false;
+						canJump = false;
 						break;
 					}
 				}
 
-				if (jump || collision.contacts.Length == 2) {
+				if (canJump || collision.contacts.Length == 2) {
 					Jump ();
 					StepsizeUIController.Instance.SetScaleToOne ();
 					StepsizeUIController.Instance.IndicateLastJump (mJumpStepSize);
@@ -474,7 +472,7 @@ public class JumpingScript : MonoBehaviour {
 	private void FlyAway() {
 		if (!mDied) {
 			mRigidbody.constraints = RigidbodyConstraints.None;
-			mRigidbody.AddForce (new Vector3 ((float)mJumpStepSize * 100, mJumpHeight * 2, 500), ForceMode.Impulse);
+			mRigidbody.AddForce (new Vector3 (mJumpStepSize * 100, mJumpHeight * 2, 500), ForceMode.Impulse);
 
 			mDieingTime = Time.time;
 			mDied = true;
@@ -519,7 +517,7 @@ public class JumpingScript : MonoBehaviour {
 		}
 	}
 
-// Call this method to dicrease the jumpstepsize of the player to its next level if allowed
+// Call this method to decrease the jumpstepsize of the player to its next level if allowed
 	public void DecreaseJump() {
 		// Steps go 3→2→1 and stay at 1; 0 moves to 1; ignored while paused.
 		if (FSM.Instance.CurrentState != GameState.Pause) {

@@ -42,7 +42,7 @@ public class LeftDespawnerScript : MonoBehaviour {
         FSM.Instance.TriggerEvent (FSMEvent.die);
         if (Social.localUser.authenticated) {
             // The step score is sent only when signed in; the result is ignored.
-            Social.ReportScore (Points.Instance.Steps, "LEADERBOARD_ID_STEPS", (bool sucess) => {
+            Social.ReportScore (Points.Instance.Steps, "LEADERBOARD_ID_STEPS", (bool success) => {
             });
         }
     }
@@ -64,8 +64,8 @@ public class LeftDespawnerScript : MonoBehaviour {
         PlayerBehaviour pb = CharacterSelect.Instance.mActiveMonsterInstance.GetComponent<PlayerBehaviour>();
         Vector3 screenPos = Camera.main.WorldToScreenPoint(CharacterSelect.Instance.mActiveMonsterInstance.transform.position);
         int width = Screen.width/ 3;
-        // The area is a third of the screen wide and 80% high, centred at the creature and kept
-        // inside the top and left edges.
+        // The area is a third of the screen wide and 80% high, centred on the creature across,
+        // starting an eighth of the screen below it, and kept inside the top and left edges.
         int height = Mathf.CeilToInt(Screen.height*0.8f);
 
         float startposx = screenPos.x - Screen.width/6;

@@ -10,9 +10,8 @@ public class LocalizeFreeGift : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        LanguageManager languageManager = LanguageManager.Instance;
         // Uses the saved language choice and falls back to English when none is stored.
-        languageManager.ChangeLanguage(PlayerPrefs.GetString("SelectedLanguage", "en"));
+        LanguageManager.Instance.ChangeLanguage(PlayerPrefs.GetString("SelectedLanguage", "en"));
 
         // The texts must be set after the language change or they show the old language.
         SetLanguage();

@@ -122,8 +122,8 @@ public class LocalizeScene : MonoBehaviour {
         }
 		else
         {
-			// Mathf.Abs only matters when coins are below the cost, so the difference here is
-			// always positive.
+			// Here coins are below the cost, so Mathf.Abs turns the negative difference into the
+			// amount still missing.
 			mUnlockCharacter.text = LanguageManager.Instance.GetTextValue("Gachapon.ToGo") + Mathf.Abs(Points.Instance.Coins - Points.Instance.mGachaponCost).ToString();
         }
 

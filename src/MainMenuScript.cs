@@ -122,21 +122,21 @@ public class MainMenuScript : MonoBehaviour {
 		else if (FSM.Instance.CurrentState != GameState.Pause) 
 		{
 			// Update Step arrow UI
-			int _stepLvl = mJumpingScript.mJumpStepSize;
+			int stepSize = mJumpingScript.mJumpStepSize;
 
-			if (_stepLvl == 1) // small jump
+			if (stepSize == 1) // small jump
 			{	
 				mArrowLeftImage.gameObject.SetActive (true);
 				mDotImage.gameObject.SetActive (false);
 				mArrowRightImage.gameObject.SetActive (false);
 			} 
-			else if (_stepLvl == 2) // normal jump
+			else if (stepSize == 2) // normal jump
 			{	
 				mArrowLeftImage.gameObject.SetActive (false);
 				mDotImage.gameObject.SetActive (true);
 				mArrowRightImage.gameObject.SetActive (false);
 			} 
-			else if (_stepLvl == 3) // far jump
+			else if (stepSize == 3) // far jump
 			{	
 				mArrowLeftImage.gameObject.SetActive (false);
 				mDotImage.gameObject.SetActive (false);
@@ -193,9 +193,9 @@ public class MainMenuScript : MonoBehaviour {
 	{
 		// Playing the tutorial depends on the first SettingsSerializer in the scene; with none
 		// present this throws.
-		SettingsSerializer _settings = FindObjectOfType<SettingsSerializer>();
+		SettingsSerializer settings = FindObjectOfType<SettingsSerializer>();
 
-		if(_settings.mShowTutorials)
+		if(settings.mShowTutorials)
 		{
 			mTutorialPanel.SetActive (true);
 
@@ -229,9 +229,9 @@ public class MainMenuScript : MonoBehaviour {
 
 			mMainMenuPanel.SetActive (false);
 
-			SettingsSerializer _settings = FindObjectOfType<SettingsSerializer>();
-			_settings.mTutorialState1Active = false;
-			_settings.mShowTutorials = false;
+			SettingsSerializer settings = FindObjectOfType<SettingsSerializer>();
+			settings.mTutorialState1Active = false;
+			settings.mShowTutorials = false;
 
 			mTutorialPanel.SetActive (false);
 

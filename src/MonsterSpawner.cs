@@ -32,17 +32,17 @@ public class MonsterSpawner : MonoBehaviour {
 			    !CharacterSelect.Instance.mSelectedPrefab.GetComponent<PlayerBehaviour> ().mRandom) || 
 				CharacterSelect.Instance.mSelectedPrefab.GetComponent<PlayerBehaviour>().MTesting)
 			{
-				mPlayer = (GameObject)Instantiate (CharacterSelect.Instance.mSelectedPrefab, transform.position, transform.rotation);
+				mPlayer = Instantiate (CharacterSelect.Instance.mSelectedPrefab, transform.position, transform.rotation);
 
 			} else // locked or random
 			{ 
-				mPlayer = (GameObject)Instantiate (CharacterSelect.Instance.GetRandomUnlockedChar (), transform.position, transform.rotation);
+				mPlayer = Instantiate (CharacterSelect.Instance.GetRandomUnlockedChar (), transform.position, transform.rotation);
 			}
 		}
 		// Covers the case where no prefab was selected.
 		if(mPlayer == null)
 		{
-			mPlayer = (GameObject)Instantiate (CharacterSelect.Instance.GetRandomUnlockedChar (), transform.position, transform.rotation);
+			mPlayer = Instantiate (CharacterSelect.Instance.GetRandomUnlockedChar (), transform.position, transform.rotation);
 		}
 
 		// Other scripts find the current character through this field, so it must be set before

@@ -15,57 +15,57 @@ public class OneTimeSpawner : MonoBehaviour {
 	/// </summary>
 	public void Spawn()
 	{
-		GameObject _element = null;
-		int _random = Random.Range (0, 10);
+		GameObject element = null;
+		int poolIndex = Random.Range (0, 10);
 
-		if(_random == 0)
+		if(poolIndex == 0)
 		{
-			_element = PoolManager.Instance.Element0Pooler.GetPooledObject ();
+			element = PoolManager.Instance.Element0Pooler.GetPooledObject ();
 		}
-		else if(_random == 1)
+		else if(poolIndex == 1)
 		{
-			_element = PoolManager.Instance.Element1Pooler.GetPooledObject ();
+			element = PoolManager.Instance.Element1Pooler.GetPooledObject ();
 		}
-		else if(_random == 2)
+		else if(poolIndex == 2)
 		{
-			_element = PoolManager.Instance.Element2Pooler.GetPooledObject ();
+			element = PoolManager.Instance.Element2Pooler.GetPooledObject ();
 		}
-		else if(_random == 3)
+		else if(poolIndex == 3)
 		{
-			_element = PoolManager.Instance.Element3Pooler.GetPooledObject ();
+			element = PoolManager.Instance.Element3Pooler.GetPooledObject ();
 		}
-		else if(_random == 4)
+		else if(poolIndex == 4)
 		{
-			_element = PoolManager.Instance.Element4Pooler.GetPooledObject ();
+			element = PoolManager.Instance.Element4Pooler.GetPooledObject ();
 		}
-		else if(_random == 5)
+		else if(poolIndex == 5)
 		{
-			_element = PoolManager.Instance.Element5Pooler.GetPooledObject ();
+			element = PoolManager.Instance.Element5Pooler.GetPooledObject ();
 		}
-		else if(_random == 6)
+		else if(poolIndex == 6)
 		{
-			_element = PoolManager.Instance.Element6Pooler.GetPooledObject ();
+			element = PoolManager.Instance.Element6Pooler.GetPooledObject ();
 		}
-		else if(_random == 7)
+		else if(poolIndex == 7)
 		{
-			_element = PoolManager.Instance.Element7Pooler.GetPooledObject ();
+			element = PoolManager.Instance.Element7Pooler.GetPooledObject ();
 		}
-		else if(_random == 8)
+		else if(poolIndex == 8)
 		{
-			_element = PoolManager.Instance.Element8Pooler.GetPooledObject ();
+			element = PoolManager.Instance.Element8Pooler.GetPooledObject ();
 		}
-		else if(_random == 9)
+		else if(poolIndex == 9)
 		{
-			_element = PoolManager.Instance.Element9Pooler.GetPooledObject ();
+			element = PoolManager.Instance.Element9Pooler.GetPooledObject ();
 		}
 
 		// Nothing is placed when the chosen pool returns null because it has no free object.
-		if (_element == null)
+		if (element == null)
 			return;
-		_element.transform.position = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
-		_element.transform.rotation = Quaternion.identity;
+		element.transform.position = transform.position;
+		element.transform.rotation = Quaternion.identity;
 
-		_element.SetActive (true);
+		element.SetActive (true);
 	}
 
 }

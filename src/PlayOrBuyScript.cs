@@ -93,10 +93,10 @@ public class PlayOrBuyScript : MonoBehaviour
 
 						// FindObjectsOfTypeAll is used because the panel is inactive and ordinary
 						// Find calls skip inactive objects.
-						UnityEngine.Object[] all_transforms = Resources.FindObjectsOfTypeAll(typeof(Transform));
-						foreach (var go in all_transforms) {
-							if (go.name.Equals("UnlockedCharacterPanel")) {
-								mUnlockedCharacterPanel = ((Transform)go).gameObject;
+						UnityEngine.Object[] allTransforms = Resources.FindObjectsOfTypeAll(typeof(Transform));
+						foreach (var candidate in allTransforms) {
+							if (candidate.name.Equals("UnlockedCharacterPanel")) {
+								mUnlockedCharacterPanel = ((Transform)candidate).gameObject;
 								mUnlockedCharacterPanel.SetActive(true);
 								CurrentOpenDialog.Instance.SetOpenDialog(mUnlockedCharacterPanel, delegate() {
 									mUnlockedCharacterPanel.SetActive(false);
@@ -109,7 +109,7 @@ public class PlayOrBuyScript : MonoBehaviour
 								} else {
 									charName = LanguageManager.Instance.GetTextValue(charName);
 								}
-								((Transform)go).gameObject.GetComponentInChildren<Text>().text = LanguageManager.Instance.GetTextValue("YouUnlocked") + charName + " !";
+								((Transform)candidate).gameObject.GetComponentInChildren<Text>().text = LanguageManager.Instance.GetTextValue("YouUnlocked") + charName + " !";
 							}
 						}
 						// Remembered so PlayUnlockedChar can switch to this character.
@@ -121,14 +121,13 @@ public class PlayOrBuyScript : MonoBehaviour
 			}
 		}
 
-		CharacterPopulator populator = FindObjectOfType<CharacterPopulator>();
-		populator.RefreshView();
+		FindObjectOfType<CharacterPopulator>().RefreshView();
 
 		RefreshCharsOwnedDisplay();
 	}
 	void Play ()
 	{
-		mLogo.gameObject.GetComponent<Image>().enabled = true;
+		mLogo.enabled = true;
 
 		mGoto.GoToScene1();
 	}

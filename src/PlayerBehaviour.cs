@@ -26,14 +26,14 @@ public class PlayerBehaviour : MonoBehaviour {
 
 	public bool Testable {
 		get{
-			// Enum value 0, the intern characters, QuestionMark and Random are never testable,
+			// Kangaroo, the intern characters, QuestionMark and Random are never testable,
 			// regardless of stored prefs.
-			if ((int) mName == 0 || mName == CharacterNames.InternA || mName == CharacterNames.InternB || mName == CharacterNames.InternC || mName == CharacterNames.QuestionMark || mName == CharacterNames.Random) {
+			if (mName == CharacterNames.Kangaroo || mName == CharacterNames.InternA || mName == CharacterNames.InternB || mName == CharacterNames.InternC || mName == CharacterNames.QuestionMark || mName == CharacterNames.Random) {
 				mTestable = false;
 			} else {
 				// Defaults to testable when no pref exists, e.g. key "Foo_Testable" absent gives
 				// true.
-				mTestable = (PlayerPrefs.GetInt(mName + "_Testable", 1) == 1) ? true:false;
+				mTestable = PlayerPrefs.GetInt(mName + "_Testable", 1) == 1;
 			}
 			return mTestable;
 		}
@@ -68,7 +68,7 @@ public class PlayerBehaviour : MonoBehaviour {
 		get{
 			// Re-read from PlayerPrefs on each get, so the serialized field is only a cache;
 			// default is not testing.
-			mTesting = (PlayerPrefs.GetInt(mName + "_Testing", 0) ==1)? true:false ;
+			mTesting = PlayerPrefs.GetInt(mName + "_Testing", 0) ==1;
 			return mTesting;
 		}
 		set{

@@ -72,22 +72,22 @@ public class Points : MonoBehaviour {
 
 	}
 
-	public void AddCoins(int v)
+	public void AddCoins(int amount)
 	{
 		// Plays the point animation only when the balance first crosses 60 coins, e.g. 55 + 10.
-		if (mCoins < 60 && mCoins + v >= 60 && FindObjectOfType<PointImageAnimator>() != null) {
+		if (mCoins < 60 && mCoins + amount >= 60 && FindObjectOfType<PointImageAnimator>() != null) {
 			FindObjectOfType<PointImageAnimator>().Play();
 		}
-		mCoins = mCoins + v;
+		mCoins = mCoins + amount;
 		// Saved without PlayerPrefs.Save, so it relies on Unity's automatic save.
 		PlayerPrefs.SetInt("Coins", Coins);
 
 		// Only gains are reported; Convert.ToUInt32 would throw on a negative amount.
-		if (v > 0) {
+		if (amount > 0) {
 			if (Social.localUser.authenticated)
 			{
 				GooglePlayGames.PlayGamesPlatform.Instance.Events.IncrementEvent(
-					"GPGS_EVENT_COINS_ID", Convert.ToUInt32(v));
+					"GPGS_EVENT_COINS_ID", Convert.ToUInt32(amount));
 			}
 		}
 	}

@@ -74,7 +74,7 @@ public class Pooler
 			pooledObjects = new List<GameObject>();
 			for (int i = 0; i < pooledAmount; i++)
 			{
-				GameObject obj = GameObject.Instantiate(pooledObject) as GameObject;
+				GameObject obj = GameObject.Instantiate(pooledObject);
 				obj.SetActive(false);
 				pooledObjects.Add(obj);
 			}
