@@ -25,12 +25,12 @@ public class Quest
     public bool mQuestAccepted;
     public bool mQuestCompleted;
 
-    public void Init(int i)
+    public void Init(int index)
     {
         // Missing keys load as fresh: no progress, not accepted, not completed.
-        mProgress = PlayerPrefs.GetInt("QuestProgress" + i, 0);
-        mQuestAccepted = PlayerPrefs.GetInt("QuestAccepted" + i, 0) == 1;
-        mQuestCompleted = PlayerPrefs.GetInt("QuestCompleted" + i, 0) == 1;
+        mProgress = PlayerPrefs.GetInt("QuestProgress" + index, 0);
+        mQuestAccepted = PlayerPrefs.GetInt("QuestAccepted" + index, 0) == 1;
+        mQuestCompleted = PlayerPrefs.GetInt("QuestCompleted" + index, 0) == 1;
     }
 
     public void AcceptQuest()
@@ -82,8 +82,8 @@ public class Quest
         ToastMsg.ShowToastMsg(LanguageManager.Instance.GetTextValue("YouEarned") + mReward + LanguageManager.Instance.GetTextValue("Coins"), 2000);
         if (QuestManager.Instance.mCoinParticles)
         {
-            var _2Coins = (GameObject) GameObject.Instantiate(QuestManager.Instance.mCoinParticles.m35Particle, new Vector3(Camera.main.transform.position.x, 0, 0) + QuestManager.Instance.mCoinParticles.m35Particle.transform.position, QuestManager.Instance.mCoinParticles.m35Particle.transform.rotation);
-            GameObject.Destroy(_2Coins, 10);
+            var coinParticle = GameObject.Instantiate(QuestManager.Instance.mCoinParticles.m35Particle, new Vector3(Camera.main.transform.position.x, 0, 0) + QuestManager.Instance.mCoinParticles.m35Particle.transform.position, QuestManager.Instance.mCoinParticles.m35Particle.transform.rotation);
+            GameObject.Destroy(coinParticle, 10);
         }
         if (GameObject.FindObjectOfType<QuestStuff>())
         {
@@ -97,13 +97,13 @@ public class Quest
         UTNotifications.Manager.Instance.CancelNotification(3);
     }
 
-    public void ReportProgress(int prog)
+    public void ReportProgress(int amount)
     {
         // Progress only counts for today's quest and only after it is accepted.
         if (mQuestAccepted && this == QuestManager.Instance.mCurrentQuest)
         {
-            mProgress += prog;
-            QuestManager.Instance.mProgressbar.fillAmount = (float) mProgress / (float) mCompleteProgress;
+            mProgress += amount;
+            QuestManager.Instance.mProgressbar.fillAmount = (float) mProgress / mCompleteProgress;
             PlayerPrefs.SetInt("QuestProgress" + QuestManager.Instance.GetIdexByQuest(this), mProgress);
             // The check on mCompleteProgress keeps a quest with a zero target from completing on
             // its first report. Once completed, mQuestAccepted is false, so later reports are

@@ -57,15 +57,13 @@ public class QuestManager : MonoBehaviour
 
     public int GetIdexByQuest(Quest quest)
     {
-        var idx = -1;
-
         for (var i = 0; i < Instance.mQuests.Length; i++)
         {
             if (Instance.mQuests[i] == quest)
                 return i;
         }
 
-        return idx;
+        return -1;
     }
 
     public void Start()
@@ -110,10 +108,10 @@ public class QuestManager : MonoBehaviour
 
         // mLastCompleted is stored with DateTime.ToString and read back with DateTime.Parse under
         // the invariant culture. If no quest matches today, mCurrentQuest is null here.
-        DateTime mLastCompleted = DateTime.Parse(mCurrentQuest.mLastCompleted, CultureInfo.InvariantCulture);
+        DateTime lastCompleted = DateTime.Parse(mCurrentQuest.mLastCompleted, CultureInfo.InvariantCulture);
         // Any date other than today clears the current quest's state, so a quest can be done once
         // per day.
-        if (mLastCompleted.Date != DateTime.Now.Date)
+        if (lastCompleted.Date != DateTime.Now.Date)
         {
             Debug.Log("Reset quest stuff");
             mCurrentQuest.mQuestCompleted = false;
@@ -128,7 +126,7 @@ public class QuestManager : MonoBehaviour
             mProgressbar = GameObject.FindGameObjectWithTag("QuestProgressBar").GetComponent<Image>();
         }
         // With mCompleteProgress at 0, this float division gives NaN or infinity.
-        mProgressbar.fillAmount = (float) mCurrentQuest.mProgress / (float) mCurrentQuest.mCompleteProgress;
+        mProgressbar.fillAmount = (float) mCurrentQuest.mProgress / mCurrentQuest.mCompleteProgress;
     }
 
     /// <summary>
@@ -156,10 +154,10 @@ public class QuestManager : MonoBehaviour
                 UTNotifications.Manager.Instance.CancelNotification(3);
 
                 //Create new notification for next question.
-                DateTime dateTime = DateTime.Now;
+                DateTime now = DateTime.Now;
                 // The reminder fires at 19:58:17 today. If that time has already passed, the time
                 // given is in the past.
-                DateTime notificationTime = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, 19, 58, 17);
+                DateTime notificationTime = new DateTime(now.Year, now.Month, now.Day, 19, 58, 17);
                 UTNotifications.Manager.Instance.ScheduleNotification(notificationTime,
                     LanguageManager.Instance.GetTextValue("Notification.QuestTimeTitle"),
                     LanguageManager.Instance.GetTextValue("Notification.QuestTime"), 3, null, "questtime");
@@ -171,7 +169,7 @@ public class QuestManager : MonoBehaviour
     {
         mQuestPanel.SetActive(true);
         CurrentOpenDialog.Instance.SetOpenDialog(mQuestPanel, delegate() { });
-        mProgressBar.fillAmount = (float) mCurrentQuest.mProgress / (float) mCurrentQuest.mCompleteProgress;
+        mProgressBar.fillAmount = (float) mCurrentQuest.mProgress / mCurrentQuest.mCompleteProgress;
         mProgressText.text = mCurrentQuest.mProgress + "/" + mCurrentQuest.mCompleteProgress;
         FindObjectOfType<SettingsShowLogic>().HideGooglePlayGames();
 

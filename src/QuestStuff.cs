@@ -23,8 +23,8 @@ public class QuestStuff : MonoBehaviour
     {
         // The fallback date lies in the past, so indicators show on first launch. Dates are
         // stored and read in the invariant culture's format, whatever the device's region.
-        var s = PlayerPrefs.GetString("NewQuestAvailable", "4/18/2000 3:43:55 PM");
-        mTime = DateTime.Parse(s, CultureInfo.InvariantCulture);
+        var savedDate = PlayerPrefs.GetString("NewQuestAvailable", "4/18/2000 3:43:55 PM");
+        mTime = DateTime.Parse(savedDate, CultureInfo.InvariantCulture);
         // Indicators show when the last dismissal was before today.
         if (mTime.Date < DateTime.Now.Date)
         {
@@ -128,8 +128,8 @@ public class QuestStuff : MonoBehaviour
         }
         // Stamps today's date so that Start hides the indicators until tomorrow. The date is only
         // written when it is not already today.
-        var s = PlayerPrefs.GetString("NewQuestAvailable", "4/18/2000 3:43:55 PM");
-        mTime = DateTime.Parse(s, CultureInfo.InvariantCulture);
+        var savedDate = PlayerPrefs.GetString("NewQuestAvailable", "4/18/2000 3:43:55 PM");
+        mTime = DateTime.Parse(savedDate, CultureInfo.InvariantCulture);
         if (mTime.Date != DateTime.Now.Date)
         {
             PlayerPrefs.SetString("NewQuestAvailable", DateTime.Now.ToString(CultureInfo.InvariantCulture));
@@ -157,8 +157,8 @@ public class QuestStuff : MonoBehaviour
                 {
                     // The milestone reward data is UTF-8 JSON with a "coins" field. int.Parse
                     // throws if the field's text is not an integer.
-                    string s = Encoding.UTF8.GetString(quest.Milestone.CompletionRewardData);
-                    JSONObject json = new JSONObject(s, -2, false, false);
+                    string rewardJson = Encoding.UTF8.GetString(quest.Milestone.CompletionRewardData);
+                    JSONObject json = new JSONObject(rewardJson, -2, false, false);
                     var coins = int.Parse(json.GetField("coins").ToString());
 
                     Points.Instance.AddCoins(coins);
@@ -166,8 +166,8 @@ public class QuestStuff : MonoBehaviour
                     ToastMsg.ShowToastMsg(LanguageManager.Instance.GetTextValue("YouEarned") + coins + LanguageManager.Instance.GetTextValue("Coins"), 2000);
                     if (mCoinParticles)
                     {
-                        var _2Coins = (GameObject)GameObject.Instantiate(mCoinParticles.m35Particle, new Vector3(Camera.main.transform.position.x, 0, 0) + mCoinParticles.m35Particle.transform.position, mCoinParticles.m35Particle.transform.rotation);
-                        GameObject.Destroy(_2Coins, 10);
+                        var coinParticle = GameObject.Instantiate(mCoinParticles.m35Particle, new Vector3(Camera.main.transform.position.x, 0, 0) + mCoinParticles.m35Particle.transform.position, mCoinParticles.m35Particle.transform.rotation);
+                        GameObject.Destroy(coinParticle, 10);
                     }
                     DeactivateQuestIndicators();
                 }

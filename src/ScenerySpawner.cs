@@ -7,14 +7,14 @@ public class ScenerySpawner : MonoBehaviour
 {
     public float mXOffset;
 
-    private float mSpawning;
+    private float mLastSpawnTime;
 
     /// <summary>
     /// Re-enabling resets the cooldown, so no spawn happens right after activation.
     /// </summary>
     public void OnEnable()
     {
-        mSpawning = Time.time;
+        mLastSpawnTime = Time.time;
     }
 
     public void OnTriggerEnter(Collider other)
@@ -24,7 +24,7 @@ public class ScenerySpawner : MonoBehaviour
             // The cooldown shrinks as the speed factor grows. For example, a factor of 2 gives 1
             // second and a factor of 4 gives 0.5 seconds. The `2/` divides a float by a float, so
             // a factor of 0 gives infinity and blocks spawning.
-            if (Time.time - mSpawning > 2/SpeedScript.Instance.mSpeedFactor)
+            if (Time.time - mLastSpawnTime > 2/SpeedScript.Instance.mSpeedFactor)
             {
                 Spawn();
             }
@@ -35,15 +35,15 @@ public class ScenerySpawner : MonoBehaviour
     {
         GameObject toSpawn = null;
         // This assumes an active character exists; otherwise GetComponent is called on null.
-        Scenery scen = CharacterSelect.Instance.mActiveMonsterInstance.GetComponent<PlayerBehaviour>().mScenery;
+        Scenery scenery = CharacterSelect.Instance.mActiveMonsterInstance.GetComponent<PlayerBehaviour>().mScenery;
 
-        switch (scen)
+        switch (scenery)
         {
             case Scenery.normal:
                 // Range(0, 10) yields 0 through 9, one value for each of the ten elements.
-                int eleNromal = UnityEngine.Random.Range(0, 10);
+                int eleNormal = UnityEngine.Random.Range(0, 10);
 
-                if (eleNromal == 0)
+                if (eleNormal == 0)
                 {
                     // A pooler returns null when empty; the material is then skipped and the null
                     // check below returns.
@@ -51,55 +51,55 @@ public class ScenerySpawner : MonoBehaviour
                     // Set the material
                     toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
-                else if (eleNromal == 1)
+                else if (eleNormal == 1)
                 {
                     toSpawn = PoolManager.Instance.Element1Pooler.GetPooledObject();
                     // Set the material
                     toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
-                else if (eleNromal == 2)
+                else if (eleNormal == 2)
                 {
                     toSpawn = PoolManager.Instance.Element2Pooler.GetPooledObject();
                     // Set the material
                     toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
-                else if (eleNromal == 3)
+                else if (eleNormal == 3)
                 {
                     toSpawn = PoolManager.Instance.Element3Pooler.GetPooledObject();
                     // Set the material
                     toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
-                else if (eleNromal == 4)
+                else if (eleNormal == 4)
                 {
                     toSpawn = PoolManager.Instance.Element4Pooler.GetPooledObject();
                     // Set the material
                     toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
-                else if (eleNromal == 5)
+                else if (eleNormal == 5)
                 {
                     toSpawn = PoolManager.Instance.Element5Pooler.GetPooledObject();
                     // Set the material
                     toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
-                else if (eleNromal == 6)
+                else if (eleNormal == 6)
                 {
                     toSpawn = PoolManager.Instance.Element6Pooler.GetPooledObject();
                     // Set the material
                     toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
-                else if (eleNromal == 7)
+                else if (eleNormal == 7)
                 {
                     toSpawn = PoolManager.Instance.Element7Pooler.GetPooledObject();
                     // Set the material
                     toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
-                else if (eleNromal == 8)
+                else if (eleNormal == 8)
                 {
                     toSpawn = PoolManager.Instance.Element8Pooler.GetPooledObject();
                     // Set the material
                     toSpawn?.GetComponent<MaterialScript>().SetMaterialRecursive(Scenery.normal);
                 }
-                else if (eleNromal == 9)
+                else if (eleNormal == 9)
                 {
                     toSpawn = PoolManager.Instance.Element9Pooler.GetPooledObject();
                     // Set the material
@@ -252,6 +252,6 @@ public class ScenerySpawner : MonoBehaviour
         toSpawn.transform.rotation = Quaternion.identity;
         toSpawn.SetActive(true);
         // The cooldown restarts only after a piece is actually placed.
-        mSpawning = Time.time;
+        mLastSpawnTime = Time.time;
     }
 }

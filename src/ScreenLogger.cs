@@ -65,7 +65,7 @@ public class ScreenLogger : MonoBehaviour
 		switch (type) 
 		{
 		case LogType.Error:
-			// These two messages are dropped and never shown.
+			// This message, like the warning checked below, is dropped and never shown.
 			if (!text.Contains("String too long for TextMeshGenerator."))
 				mText.text = "Error: " + stackTrace + ">>>>" + text + "\r\n" + log;
 			break;

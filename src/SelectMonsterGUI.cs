@@ -15,26 +15,26 @@ public class SelectMonsterGUI : MonoBehaviour
 
 	void Start()
 	{
-		characterSelectScript=FindObjectOfType(typeof(CharacterSelect))as CharacterSelect;
+		characterSelectScript=FindObjectOfType<CharacterSelect>();
 		ChangeMonster();
 	}
 
 	public void NextMonster()
 	{
-		var tmp = characterSelectScript.CharacterIndex + 1;
+		var nextIndex = characterSelectScript.CharacterIndex + 1;
 		// Wraps from the last index back to 0. PrevMonster wraps from 0 to the last index.
-		if (tmp > characterSelectScript.mCharactersAvailable.Length - 1)
-			tmp = 0;
-		characterSelectScript.CharacterIndex = tmp;
+		if (nextIndex > characterSelectScript.mCharactersAvailable.Length - 1)
+			nextIndex = 0;
+		characterSelectScript.CharacterIndex = nextIndex;
 		ChangeMonster();
 	}
 
 	public void PrevMonster()
 	{
-		int tmp = characterSelectScript.CharacterIndex - 1;
-		if (tmp < 0)
-			tmp = characterSelectScript.mCharactersAvailable.Length - 1;
-		characterSelectScript.CharacterIndex = tmp;
+		int prevIndex = characterSelectScript.CharacterIndex - 1;
+		if (prevIndex < 0)
+			prevIndex = characterSelectScript.mCharactersAvailable.Length - 1;
+		characterSelectScript.CharacterIndex = prevIndex;
 		ChangeMonster();
 	}
 
@@ -42,7 +42,7 @@ public class SelectMonsterGUI : MonoBehaviour
 	{
 		// The old preview is destroyed before the new one is spawned and stored.
 		Destroy(CharacterSelect.Instance.mActiveMonsterInstance);
-		GameObject current = (GameObject)Instantiate(CharacterSelect.Instance.mSelectedPrefab.gameObject, mPlace.transform.position, mPlace.transform.rotation);
+		GameObject current = Instantiate(CharacterSelect.Instance.mSelectedPrefab, mPlace.transform.position, mPlace.transform.rotation);
 		current.transform.parent=mPlace.transform;
 		// Removes the control script and makes the rigidbody kinematic, so physics does not move
 		// the copy.

@@ -94,20 +94,20 @@ public class SettingsSerializer : MonoBehaviour
 	public void Deserialize()
 	{
 		// With nothing saved, the sliders start at their maximum and the toggles start on.
-		mEnableSound.isOn = PlayerPrefs.GetFloat("SoundVolume", mSoundSlider.maxValue) == mSoundSlider.minValue ? false : true;
-		mEnableMusic.isOn = PlayerPrefs.GetFloat("MusicVolume", mMusicSlider.maxValue) == mMusicSlider.minValue ? false : true;
+		mEnableSound.isOn = PlayerPrefs.GetFloat("SoundVolume", mSoundSlider.maxValue) != mSoundSlider.minValue;
+		mEnableMusic.isOn = PlayerPrefs.GetFloat("MusicVolume", mMusicSlider.maxValue) != mMusicSlider.minValue;
 		mSoundSlider.value = PlayerPrefs.GetFloat("SoundVolume", mSoundSlider.maxValue);
 		mMusicSlider.value = PlayerPrefs.GetFloat("MusicVolume", mMusicSlider.maxValue);
 		// A missing key counts as 1, so notifications and tutorials start enabled.
-		bool state1 = PlayerPrefs.GetInt("ShowNotifications", 1) == 1 ? true : false;
-		mShowNotifications = PlayerPrefs.GetInt("ShowNotifications", 1) == 1 ? true : false;
-		bool state2 = PlayerPrefs.GetInt("ShowNewTutorial", 1) == 1 ? true : false;
-		mShowTutorials = PlayerPrefs.GetInt("ShowNewTutorial", 1) == 1 ? true : false;
+		bool notificationsOn = PlayerPrefs.GetInt("ShowNotifications", 1) == 1;
+		mShowNotifications = PlayerPrefs.GetInt("ShowNotifications", 1) == 1;
+		bool tutorialsOn = PlayerPrefs.GetInt("ShowNewTutorial", 1) == 1;
+		mShowTutorials = PlayerPrefs.GetInt("ShowNewTutorial", 1) == 1;
 
 		// The current state is read from the shown sprite. Each toggle flips the state, so it is
 		// called only when the sprite and the saved value differ. The sliders are already set, so
 		// the Serialize call inside the toggle saves the loaded volumes.
-		if (state1)
+		if (notificationsOn)
 		{
 			if (mNotificationButton.GetComponent<Image>().sprite.name != mNotificationState1.name)
 				ToggleNotificationButton();
@@ -118,7 +118,7 @@ public class SettingsSerializer : MonoBehaviour
 				ToggleNotificationButton();
 		}
 
-		if (state2)
+		if (tutorialsOn)
 		{
 			if (mTutorialButton.GetComponent<Image>().sprite.name != mTutorialState1.name)
 				ToggleTutorialButton();
@@ -161,8 +161,7 @@ public class SettingsSerializer : MonoBehaviour
 			mNotificationButton.GetComponent<Image>().sprite = mNotificationState1;
 			// SpriteState is a struct, so it is copied, changed and assigned back to reach the
 			// button.
-			SpriteState ss = new SpriteState();
-			ss = mNotificationButton.GetComponent<Button>().spriteState;
+			SpriteState ss = mNotificationButton.GetComponent<Button>().spriteState;
 			ss.pressedSprite = mNotificationState1Pressed;
 			mNotificationButton.GetComponent<Button>().spriteState = ss;
 
@@ -173,8 +172,7 @@ public class SettingsSerializer : MonoBehaviour
 		else
 		{
 			mNotificationButton.GetComponent<Image>().sprite = mNotificationState2;
-			SpriteState ss = new SpriteState();
-			ss = mNotificationButton.GetComponent<Button>().spriteState;
+			SpriteState ss = mNotificationButton.GetComponent<Button>().spriteState;
 			ss.pressedSprite = mNotificationState2Pressed;
 			mNotificationButton.GetComponent<Button>().spriteState = ss;
 
@@ -192,8 +190,7 @@ public class SettingsSerializer : MonoBehaviour
 		if (mTutorialState1Active == false)
 		{
 			mTutorialButton.GetComponent<Image>().sprite = mTutorialState1;
-			SpriteState ss = new SpriteState();
-			ss = mTutorialButton.GetComponent<Button>().spriteState;
+			SpriteState ss = mTutorialButton.GetComponent<Button>().spriteState;
 			ss.pressedSprite = mTutorialState1Pressed;
 			mTutorialButton.GetComponent<Button>().spriteState = ss;
 
@@ -204,8 +201,7 @@ public class SettingsSerializer : MonoBehaviour
 		else
 		{
 			mTutorialButton.GetComponent<Image>().sprite = mTutorialState2;
-			SpriteState ss = new SpriteState();
-			ss = mTutorialButton.GetComponent<Button>().spriteState;
+			SpriteState ss = mTutorialButton.GetComponent<Button>().spriteState;
 			ss.pressedSprite = mTutorialState2Pressed;
 			mTutorialButton.GetComponent<Button>().spriteState = ss;
 

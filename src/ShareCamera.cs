@@ -24,7 +24,7 @@ public class ShareCamera : MonoBehaviour
 		if (mPlayerTransform != null)
 		{
 			// Only x follows the player. y and z come from this object.
-			mShareCamera.transform.position = new Vector3(mPlayerTransform.transform.position.x, transform.position.y, transform.position.z);
+			mShareCamera.transform.position = new Vector3(mPlayerTransform.position.x, transform.position.y, transform.position.z);
 		}
 	}
 
@@ -43,17 +43,17 @@ public class ShareCamera : MonoBehaviour
 		var shareCam = FindObjectOfType<ShareCamera>();
 		if (shareCam && CharacterSelect.Instance.mActiveMonsterInstance)
 		{			
-			var mp = CharacterSelect.Instance.mActiveMonsterInstance.GetComponent<PlayerBehaviour>();
+			var player = CharacterSelect.Instance.mActiveMonsterInstance.GetComponent<PlayerBehaviour>();
 
 			RenderTexture.active = shareCam.mShareCamera.targetTexture;
 			// The screenshot of an earlier death is released before it is replaced.
-			if (mp.mDeathScreen)
+			if (player.mDeathScreen)
 			{
-				Destroy(mp.mDeathScreen);
+				Destroy(player.mDeathScreen);
 			}
-			mp.mDeathScreen = new Texture2D(shareCam.mShareCamera.targetTexture.width, shareCam.mShareCamera.targetTexture.height);
-			mp.mDeathScreen.ReadPixels(new Rect(0, 0, shareCam.mShareCamera.targetTexture.width, shareCam.mShareCamera.targetTexture.height),0,0);
-			mp.mDeathScreen.Apply();
+			player.mDeathScreen = new Texture2D(shareCam.mShareCamera.targetTexture.width, shareCam.mShareCamera.targetTexture.height);
+			player.mDeathScreen.ReadPixels(new Rect(0, 0, shareCam.mShareCamera.targetTexture.width, shareCam.mShareCamera.targetTexture.height),0,0);
+			player.mDeathScreen.Apply();
 		}
 	}
 
@@ -81,7 +81,7 @@ public class ShareCamera : MonoBehaviour
 
 		if (mPlayerTransform != null)
 		{
-			mShareCamera.transform.position = new Vector3(mPlayerTransform.transform.position.x, transform.position.y, transform.position.z);
+			mShareCamera.transform.position = new Vector3(mPlayerTransform.position.x, transform.position.y, transform.position.z);
 		}
 		else if (CharacterSelect.Instance.mActiveMonsterInstance)
 		{

@@ -26,7 +26,7 @@ public class ShowGachapon : MonoBehaviour {
 
             if (!mOptions.activeInHierarchy&&!mTestPlay.activeInHierarchy && !mSocialMediaPanel.activeInHierarchy)
             {
-                mGachapon.gameObject.SetActive(true);
+                mGachapon.SetActive(true);
                 // Alpha is scaled by 1/mAlpha when enabling and by mAlpha when disabling; the
                 // interactable checks keep the two steps paired.
                 if (Points.Instance.Coins >= Points.Instance.mGachaponCost)
@@ -34,7 +34,7 @@ public class ShowGachapon : MonoBehaviour {
                     if (!mGachapon.GetComponent<Button>().interactable)
                     {
                         mGachapon.GetComponent<Button>().interactable = true;
-                        mGachaponPanelImage.GetComponent<Image>().color = new Color(mGachaponPanelImage.GetComponent<Image>().color.r, mGachaponPanelImage.GetComponent<Image>().color.g, mGachaponPanelImage.GetComponent<Image>().color.b, mGachaponPanelImage.GetComponent<Image>().color.a*(1/mAlpha));
+                        mGachaponPanelImage.color = new Color(mGachaponPanelImage.color.r, mGachaponPanelImage.color.g, mGachaponPanelImage.color.b, mGachaponPanelImage.color.a*(1/mAlpha));
                     }
                     mButtonText.text = LanguageManager.Instance.GetTextValue("Text.UnlockCharacter");
                   
@@ -53,7 +53,7 @@ public class ShowGachapon : MonoBehaviour {
             }
             else
             {
-                mGachapon.gameObject.SetActive(false);
+                mGachapon.SetActive(false);
             }
         }
     }

@@ -41,7 +41,7 @@ public class ShowSocialMediaPanel : MonoBehaviour
         mTime = DateTime.Parse(timerString, CultureInfo.InvariantCulture);
         // A stored 0 from DontShowAnymore turns the panel off, and the flag is only read here, so
         // that takes effect on the next start.
-        mMayShowSocialMediaPanel = PlayerPrefs.GetInt("mMayShowSocialMediaPanel", 1) == 1 ? true : false;
+        mMayShowSocialMediaPanel = PlayerPrefs.GetInt("mMayShowSocialMediaPanel", 1) == 1;
         mHeaderText.text = LanguageManager.Instance.GetTextValue("SocialMedia.Header");
         mDontShowAnymoreText.text = LanguageManager.Instance.GetTextValue("SocialMedia.DontShowAnymore");
     }
@@ -109,9 +109,9 @@ public class ShowSocialMediaPanel : MonoBehaviour
     public bool IsAppInstalled(string bundleID)
     {
         // These Java calls exist only on Android.
-        AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject packageManager = ca.Call<AndroidJavaObject>("getPackageManager");
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
         AndroidJavaObject launchIntent = null;
         try
         {
@@ -121,8 +121,8 @@ public class ShowSocialMediaPanel : MonoBehaviour
         {
         }
         // The Java references are released once the answer is known.
-        up.Dispose();
-        ca.Dispose();
+        unityPlayer.Dispose();
+        currentActivity.Dispose();
         packageManager.Dispose();
         if (launchIntent == null)
             return false;
