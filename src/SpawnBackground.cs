@@ -39,21 +39,18 @@ public class SpawnBackground : MonoBehaviour
 
     private void SpawnHill()
     {
-        GameObject tempInstance = null;
-        tempInstance = PoolManager.Instance.HillsPooler.GetPooledObject();
+        GameObject hill = PoolManager.Instance.HillsPooler.GetPooledObject();
         // y and z are set to 0, not taken from this trigger.
-        tempInstance.transform.position = new Vector3(transform.position.x + mDistance, 0, 0);
-        tempInstance.transform.rotation = Quaternion.identity;
-        tempInstance.SetActive(true);
+        hill.transform.position = new Vector3(transform.position.x + mDistance, 0, 0);
+        hill.transform.rotation = Quaternion.identity;
+        hill.SetActive(true);
     }
 
     private void SpawnMountain()
     {
-        GameObject tempInstance = null;
-
-        tempInstance = PoolManager.Instance.MountainPooler.GetPooledObject();
-        tempInstance.transform.position = new Vector3(transform.position.x + mDistance, 0, 0);
-        tempInstance.transform.rotation = Quaternion.identity;
-        tempInstance.SetActive(true);
+        GameObject mountain = PoolManager.Instance.MountainPooler.GetPooledObject();
+        mountain.transform.position = new Vector3(transform.position.x + mDistance, 0, 0);
+        mountain.transform.rotation = Quaternion.identity;
+        mountain.SetActive(true);
     }
 }

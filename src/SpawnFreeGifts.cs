@@ -166,22 +166,22 @@ public class SpawnFreeGifts : MonoBehaviour
         if (mCharsLeft > 1)
         {
 
-            int ranChar = Random.Range(0, mChars.Count);
+            int sinkIndex = Random.Range(0, mChars.Count);
 
             // Redraws until it finds an unsunk index; mCharsLeft above 1 makes sure one exists.
-            while (mSunkFlags[ranChar])
+            while (mSunkFlags[sinkIndex])
             {
-                ranChar = Random.Range(0, mChars.Count);
+                sinkIndex = Random.Range(0, mChars.Count);
             }
 
-            mSunkFlags[ranChar] = true;
+            mSunkFlags[sinkIndex] = true;
 
             // Leaving only rotation frozen and turning on gravity lets the gift fall.
-            mChars[ranChar].GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
-            mChars[ranChar].GetComponent<Rigidbody>().useGravity = true;
+            mChars[sinkIndex].GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
+            mChars[sinkIndex].GetComponent<Rigidbody>().useGravity = true;
 
-            int rand = Random.Range(0, mDropSounds.Length);
-            mAudioSrc.clip = mDropSounds[rand];
+            int dropSoundIndex = Random.Range(0, mDropSounds.Length);
+            mAudioSrc.clip = mDropSounds[dropSoundIndex];
             mAudioSrc.Play();
             mCharsLeft--;
 
@@ -191,8 +191,8 @@ public class SpawnFreeGifts : MonoBehaviour
             {
                 if (mParticleEffect)
                 {
-                    GameObject temp = (GameObject)Instantiate(mParticleEffect, mChars[mPickedIndex].transform.position + new Vector3(0, 3.5f, 0), mParticleEffect.transform.rotation);
-                    temp.transform.parent = mPickedInstance.transform;
+                    GameObject particles = Instantiate(mParticleEffect, mChars[mPickedIndex].transform.position + new Vector3(0, 3.5f, 0), mParticleEffect.transform.rotation);
+                    particles.transform.parent = mPickedInstance.transform;
                 }
                 mMayMove = true;
 
@@ -205,28 +205,28 @@ public class SpawnFreeGifts : MonoBehaviour
                 // Only values 25, 35, 50, 85 and 130 get a coin particle; other values get none.
                 if (mChars[mPickedIndex].GetComponent<CoinGift>().mValue == 25)
                 {
-                    GameObject tempPart=((GameObject)Instantiate(mCoinParticles.m25Particle, new Vector3(Camera.main.transform.position.x, -2.5f, 0) + mCoinParticles.m25Particle.transform.position, mCoinParticles.m25Particle.transform.rotation));
-                    Destroy(tempPart, 10f);
+                    GameObject coinParticle = Instantiate(mCoinParticles.m25Particle, new Vector3(Camera.main.transform.position.x, -2.5f, 0) + mCoinParticles.m25Particle.transform.position, mCoinParticles.m25Particle.transform.rotation);
+                    Destroy(coinParticle, 10f);
                 }
                 else if (mChars[mPickedIndex].GetComponent<CoinGift>().mValue == 35)
                 {
-                    GameObject tempPart=((GameObject)Instantiate(mCoinParticles.m35Particle, new Vector3(Camera.main.transform.position.x, -2.5f, 0) + mCoinParticles.m35Particle.transform.position, mCoinParticles.m35Particle.transform.rotation));
-                    Destroy(tempPart, 10f);
+                    GameObject coinParticle = Instantiate(mCoinParticles.m35Particle, new Vector3(Camera.main.transform.position.x, -2.5f, 0) + mCoinParticles.m35Particle.transform.position, mCoinParticles.m35Particle.transform.rotation);
+                    Destroy(coinParticle, 10f);
                 }
                 else if (mChars[mPickedIndex].GetComponent<CoinGift>().mValue == 50)
                 {
-                    GameObject tempPart =((GameObject)Instantiate(mCoinParticles.m50Particle, new Vector3(Camera.main.transform.position.x, -2.5f, 0) + mCoinParticles.m50Particle.transform.position, mCoinParticles.m50Particle.transform.rotation));
-                    Destroy(tempPart, 10f);
+                    GameObject coinParticle = Instantiate(mCoinParticles.m50Particle, new Vector3(Camera.main.transform.position.x, -2.5f, 0) + mCoinParticles.m50Particle.transform.position, mCoinParticles.m50Particle.transform.rotation);
+                    Destroy(coinParticle, 10f);
                 }
                 else if (mChars[mPickedIndex].GetComponent<CoinGift>().mValue == 85)
                 {
-                    GameObject tempPart=((GameObject)Instantiate(mCoinParticles.m85Particle, new Vector3(Camera.main.transform.position.x, -2.5f, 0) + mCoinParticles.m85Particle.transform.position, mCoinParticles.m85Particle.transform.rotation));
-                    Destroy(tempPart, 10f);
+                    GameObject coinParticle = Instantiate(mCoinParticles.m85Particle, new Vector3(Camera.main.transform.position.x, -2.5f, 0) + mCoinParticles.m85Particle.transform.position, mCoinParticles.m85Particle.transform.rotation);
+                    Destroy(coinParticle, 10f);
                 }
                 else if (mChars[mPickedIndex].GetComponent<CoinGift>().mValue == 130)
                 {
-                    GameObject tempPart=((GameObject)Instantiate(mCoinParticles.m130Particle, new Vector3(Camera.main.transform.position.x, -2.5f, 0) + mCoinParticles.m130Particle.transform.position, mCoinParticles.m130Particle.transform.rotation));
-                    Destroy(tempPart, 10f);
+                    GameObject coinParticle = Instantiate(mCoinParticles.m130Particle, new Vector3(Camera.main.transform.position.x, -2.5f, 0) + mCoinParticles.m130Particle.transform.position, mCoinParticles.m130Particle.transform.rotation);
+                    Destroy(coinParticle, 10f);
                 }
 
                 mUnlockCharButton.SetActive(false);

@@ -14,7 +14,7 @@ public class SpawnTestPlayer : MonoBehaviour {
         if (!mSpawning)
         {
             mSpawning = true;
-            mPlayer = (GameObject)Instantiate(CharacterSelect.Instance.mCharactersAvailable[CharacterSelect.Instance.mTestCharIndex], transform.position, transform.rotation);
+            mPlayer = Instantiate(CharacterSelect.Instance.mCharactersAvailable[CharacterSelect.Instance.mTestCharIndex], transform.position, transform.rotation);
             // Freezes everything except rotation about Y, which SpinningScript uses.
             mPlayer.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll &  ~RigidbodyConstraints.FreezeRotationY;
             mPlayer.AddComponent<SpinningScript>().mYDiff = 1;

@@ -26,7 +26,7 @@ public class SpeedSettingUI : MonoBehaviour {
 
     public void OnEnable()
     {
-        // Syncing here also fires the listener, which resets the same factor.
+        // Syncing here fires the listener when the value changes; it sets the same factor again.
         mSlider.value = SpeedScript.Instance.mSpeedFactor;
     }
 }

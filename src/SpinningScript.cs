@@ -14,8 +14,7 @@ public class SpinningScript : MonoBehaviour
     {
         if (GetComponent<PlayerBehaviour>().mUnlocked||mSpinAlways)
         {
-            Quaternion deltaRotation = Quaternion.Euler(new Vector3(0, transform.rotation.eulerAngles.y + mYDiff, 0));
-            transform.rotation = deltaRotation;
+            transform.rotation = Quaternion.Euler(new Vector3(0, transform.rotation.eulerAngles.y + mYDiff, 0));
         }
 
     }

@@ -22,7 +22,7 @@ public class StepsizeUIController : MonoBehaviour
 
 	public Color mTransparentColor;
 
-    private GameObject mCurrentJSSIndicator;
+    private GameObject mCurrentJumpStepSizeIndicator;
 
 	public Animation mAnimation;
 	private bool mClipPlaying;
@@ -99,25 +99,25 @@ public class StepsizeUIController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// jss 1, 2 and 3 show the left arrow, the dot and the right arrow. Any other value changes
-	/// nothing and keeps the previous indicator.
+	/// jumpStepSize 1, 2 and 3 show the left arrow, the dot and the right arrow. Any other value
+	/// changes nothing and keeps the previous indicator.
 	/// </summary>
-	public void IndicateLastJump(int jss)
+	public void IndicateLastJump(int jumpStepSize)
 	{
-		if(jss == 1)
+		if(jumpStepSize == 1)
 		{
             mArrowLeftStatic.SetActive(true);
-            mCurrentJSSIndicator = mArrowLeftStatic;
+            mCurrentJumpStepSizeIndicator = mArrowLeftStatic;
 		}
-		else if(jss == 2)
+		else if(jumpStepSize == 2)
 		{
             mDotStatic.SetActive(true);
-            mCurrentJSSIndicator = mDotStatic;
+            mCurrentJumpStepSizeIndicator = mDotStatic;
 		}
-		else if(jss == 3)
+		else if(jumpStepSize == 3)
 		{
 			mArrowRightStatic.SetActive(true);
-            mCurrentJSSIndicator = mArrowRightStatic;
+            mCurrentJumpStepSizeIndicator = mArrowRightStatic;
 		}
 	}
 
@@ -128,6 +128,6 @@ public class StepsizeUIController : MonoBehaviour
 	public IEnumerator DeactivateLastJumpIndicator()
 	{
 		yield return new WaitForSeconds(mDeactivateTimeDiff);
-        mCurrentJSSIndicator.SetActive(false);
+        mCurrentJumpStepSizeIndicator.SetActive(false);
 	}
 }

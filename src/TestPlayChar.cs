@@ -47,9 +47,9 @@ public class TestPlayChar : MonoBehaviour {
 
         // On first launch the first offer is set five minutes ahead and saved, so later launches
         // keep that time. It is written and parsed in the invariant culture's date format.
-        string time = PlayerPrefs.GetString("mNextTestPlay", DateTime.Now.AddMinutes(5).ToString(CultureInfo.InvariantCulture));
-        PlayerPrefs.SetString("mNextTestPlay", time);
-        mTime = DateTime.Parse(time, CultureInfo.InvariantCulture);
+        string nextTestPlay = PlayerPrefs.GetString("mNextTestPlay", DateTime.Now.AddMinutes(5).ToString(CultureInfo.InvariantCulture));
+        PlayerPrefs.SetString("mNextTestPlay", nextTestPlay);
+        mTime = DateTime.Parse(nextTestPlay, CultureInfo.InvariantCulture);
         // Active once the saved time is less than a second away or already past.
         if((mTime - DateTime.Now).TotalSeconds <= 1.0d)
         {
@@ -70,8 +70,8 @@ public class TestPlayChar : MonoBehaviour {
 
             if (!mTestPlayPanel.activeInHierarchy && mTestingActive && !mPanelShown)
             {
-                // A full count means no trial has started, so a new character is picked. If none
-                // is available, the count drops by one so that this branch is not taken again.
+                // A full count means no trial has started, so a new character is picked. If none is
+                // available, the count drops by one so that the next check takes the other branch.
                 if (mRoundsToTest == mTestRounds)
                 {
                     mTestChar = CharacterSelect.Instance.GetTestChar();
@@ -121,20 +121,20 @@ public class TestPlayChar : MonoBehaviour {
                     }
                     
 
-                    string TextKey = string.Empty;
+                    string charName = string.Empty;
 
                     // Names with an entry in NameDict are localized. Others show the raw enum
                     // name.
-                    if(!ConstantStrings.NameDict.TryGetValue(mTestChar.GetComponent<PlayerBehaviour>().mName.ToString(), out TextKey))
+                    if(!ConstantStrings.NameDict.TryGetValue(mTestChar.GetComponent<PlayerBehaviour>().mName.ToString(), out charName))
                     {
-                        TextKey = mTestChar.GetComponent<PlayerBehaviour>().mName.ToString();
+                        charName = mTestChar.GetComponent<PlayerBehaviour>().mName.ToString();
                     }
                     else
                     {
-                        TextKey = LanguageManager.Instance.GetTextValue(TextKey);
+                        charName = LanguageManager.Instance.GetTextValue(charName);
                     }
                     
-                    mTestText.text = LanguageManager.Instance.GetTextValue("TryOut") + TextKey +"!";
+                    mTestText.text = LanguageManager.Instance.GetTextValue("TryOut") + charName +"!";
 
                     if (mTestCamera != null)
                     {
@@ -192,10 +192,10 @@ public class TestPlayChar : MonoBehaviour {
         TestOutLockedCharacter();
 
         string eventName = "TestPlayUsed";
-        Dictionary<string, object> d = new Dictionary<string, object>();
+        Dictionary<string, object> eventData = new Dictionary<string, object>();
         // Logs the count before this round is used.
-        d.Add("Testing", mRoundsToTest);
-        Analytics.CustomEvent(eventName, d);
+        eventData.Add("Testing", mRoundsToTest);
+        Analytics.CustomEvent(eventName, eventData);
 
         mRoundsToTest--;
         PlayerPrefs.SetInt("mRoundsToTest", mRoundsToTest);

@@ -52,8 +52,8 @@ public class Vibration
         {
             if (mEnableVibration)
             {
-                // The pattern and repeat value are passed to the Java side together as one
-                // argument array.
+                // The array is the argument list, so the Java side gets the pattern and the repeat
+                // value as two arguments.
                 object[] objs = new object[] { pattern, repeat };
                 vibration.Call("Vibrate", objs);
             }
@@ -80,14 +80,14 @@ public class VibrationTest : MonoBehaviour {
 			Vibration.Vibrate(1000);
 		}
 		if (GUI.Button(new Rect(10, 110, 200, 50), "Vibration Pattern")) {
-			long[] p = new long[20];
+			long[] pattern = new long[20];
 			for (int i = 0; i < 20; i++) {
 				// Random milliseconds from 100 to 999, rounded down to whole hundreds, so 457
 				// becomes 400.
-				p[i] = (int)Random.Range(100, 1000) / 100 * 100;
+				pattern[i] = Random.Range(100, 1000) / 100 * 100;
 			}
 			
-			Vibration.Vibrate(p, 0);
+			Vibration.Vibrate(pattern, 0);
 		}
 	}
 }
