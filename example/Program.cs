@@ -26,7 +26,7 @@ public static class Program
 
 /// <summary>
 /// Does the engine's part for a device: makes the prefabs, registers the scenes, runs frames and
-/// turns commands (DESIGN.md section 5) into what a player does. Tests drive it the same way.
+/// turns commands (listed in the README) into what a player does. Tests drive it the same way.
 /// </summary>
 public class Game
 {

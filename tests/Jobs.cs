@@ -10,7 +10,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Play;
 
-/// <summary>One test for each job of DESIGN.md section 6, played through the scenes as a player would.</summary>
+/// <summary>One test for each job listed in the README, played through the scenes as a player would.</summary>
 public class Jobs
 {
 	[Fact]
